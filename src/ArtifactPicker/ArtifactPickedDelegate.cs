@@ -1,0 +1,7 @@
+namespace ArtifactPicker {
+
+    /// <summary>
+    /// Reports the artifact that was picked.
+    /// </summary>
+    public delegate void ArtifactPickedDelegate(IArtifact artifact);
+}

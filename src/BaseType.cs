@@ -1,0 +1,9 @@
+/// <summary>
+/// Unity stores enum fields as integers, so reordering these entries changes saved values.
+/// </summary>
+public enum BaseType
+{
+	Ocean,
+	Grass,
+	Lake
+};

@@ -1,0 +1,4 @@
+namespace BuildingVisualsSpace {
+
+    public delegate void ButtonClickedDelegate();
+}

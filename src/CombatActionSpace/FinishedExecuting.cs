@@ -1,0 +1,3 @@
+namespace CombatActionSpace {
+    public delegate void FinishedExecuting();
+}

@@ -1,0 +1,4 @@
+namespace CombatActionSpace {
+
+    public delegate void FinishedPreparingToExecute();
+}

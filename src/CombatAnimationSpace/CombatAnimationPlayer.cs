@@ -1,0 +1,4 @@
+namespace CombatAnimationSpace {
+
+    public delegate void CombatAnimationFinished();
+}

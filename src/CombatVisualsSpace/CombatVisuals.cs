@@ -1,0 +1,4 @@
+namespace CombatVisualsSpace {
+
+    public delegate void ClosingFinishedDelegate();
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class EndGameScreenContinueButton : MonoBehaviour
+{
+    public GameObject _background;
+    public GameObject _endScreenGO;
+    private Color _enabled;
+    private Color _mouseover;
+
+    private void Awake()
+    {
+        // The colours are read once in Awake, so a later change to the material colour is lost on
+        // the next hover.
+        _enabled = _background.renderer.material.color;
+        // Scaling a Color scales alpha too, so alpha is reset to 1 to keep the darkened colour
+        // opaque.
+        _mouseover = 0.7f*_background.renderer.material.color;
+        _mouseover.a = 1;
+    }
+
+    private void OnMouseEnter()
+    {
+        _background.renderer.material.color = _mouseover;    
+    }
+
+    private void OnMouseExit()
+    {
+        _background.renderer.material.color = _enabled;
+    }
+
+    private void OnMouseDown()
+    {
+        SFXAudioManager.Instance.PlayClick();
+        _background.renderer.material.color = _enabled;
+        // This expects an object at "UICamera/Black"; if it is absent, Find returns null and
+        // AddComponent throws.
+        GameObject blackGO = GameObject.Find("UICamera/Black");
+        FadeSprite fs = blackGO.AddComponent<FadeSprite>();
+        fs._finalAlpha = 1.0f;
+        fs._fadeTime = 1.0f;
+        fs._delay = 0;
+        MoveGameObject mgo = _endScreenGO.AddComponent<MoveGameObject>();
+        mgo._finalPosition = new Vector3(0, 300, -50);
+        mgo._moveTime = 0.5f;
+        mgo._tweenType = TweenAlgorithms.TweenType.EaseInCubic;
+        // The one-second delay matches the one-second fade, so the scene loads once the screen is
+        // black.
+        Invoke("LoadMainMenu", 1);
+    }
+
+    void LoadMainMenu()
+    {
+        Application.LoadLevel("MainMenu");
+    }
+}

@@ -1,0 +1,5 @@
+namespace EventSpawningSpace {
+
+    public delegate void EventFinishedDelegate();
+
+}

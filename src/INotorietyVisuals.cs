@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface INotorietyVisuals {
+	/// <summary>
+	/// Notoriety is expressed on the same scale as encounter difficulty.
+	/// </summary>
+	void UpdateNotoriety(CombatEncounterData.EncounterDifficulty notoriety);
+}

@@ -1,0 +1,4 @@
+namespace MessageSpace {
+
+    public delegate void MessageUsedDelegate(IMessage message);
+}

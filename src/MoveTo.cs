@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class MoveTo : MonoBehaviour {
+	
+	private Vector3Tweener _tweener;
+	public Vector3 _endPosition;
+	public float _duration;
+	public TweenAlgorithms.TweenType _tweenType;
+	private bool _initialized;
+	
+	// Use this for initialization
+	void Start () {
+		// Skips the inspector fields when Init was already called, for example straight after
+		// AddComponent.
+		if(!_initialized)
+			Init(_endPosition, _duration, _tweenType);
+	}
+	
+	public void Init(Vector3 endPosition, float duration, TweenAlgorithms.TweenType type)	{
+		// Tweens the world position, and the start is read when Init runs.
+		_tweener = Tweener.Tween(transform.position, endPosition, duration, type);
+		_initialized = true;
+	}
+	
+	public void Stop() {
+		_tweener = null;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Once Stop clears the tweener, the next frame removes this component.
+		if(_tweener != null)
+			transform.position = _tweener.GetValue();
+		else
+			Destroy(this);
+	}
+}

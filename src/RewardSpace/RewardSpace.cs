@@ -1,0 +1,4 @@
+namespace RewardSpace {
+
+    public delegate void RewardFinishedCallback();
+}

@@ -1,0 +1,4 @@
+namespace SorcererLevelupVisualsSpace {
+
+    public delegate void TraitChosenDelegate(IArtifact chosen);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// An effect run by a story event.
+/// </summary>
+public interface StoryAction {
+	void Activate();
+}
