@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 public class AllyTargetFilter : BaseTargetFilter
 {
-    public AllyTargetFilter(ITargetFilterRule[] targetFilterRules): base(targetFilterRules) { }
+    public AllyTargetFilter(params ITargetFilterRule[] targetFilterRules): base(targetFilterRules) { }
 
     /// <summary>
     /// Offers only the caller's own side. Back-row rules in the base class are applied afterwards.

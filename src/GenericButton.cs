@@ -44,6 +44,6 @@ public class GenericButton : MonoBehaviour
         SFXAudioManager.Instance.PlayClick();
         _background.renderer.material.color = _enabled;
         // This throws if _onPress is null.
-        _onPress();
+        _onPress.Invoke();
     }
 }

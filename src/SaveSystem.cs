@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Every flag is a PlayerPrefs int where 1 means set and a missing key or 0 means unset. A fresh
-/// install therefore starts in the tutorial, with music and sound on and only Sorcerer available.
+/// install therefore starts in the tutorial, with music and sound on and only Lich available.
 /// </summary>
 public class SaveSystem
 {
@@ -74,8 +74,8 @@ public class SaveSystem
 
     public static bool IsCharacterUnlocked(Game.CharacterType characterType)
     {
-        // Sorcerer needs no key and is always available.
-        if(characterType == Game.CharacterType.Sorcerer)
+        // Lich needs no key and is always available.
+        if(characterType == Game.CharacterType.Lich)
         {
             return true;
         }
@@ -102,7 +102,7 @@ public class SaveSystem
 
     public static void UnlockCharacter(Game.CharacterType characterType)
     {
-        if(characterType == Game.CharacterType.Sorcerer)
+        if(characterType == Game.CharacterType.Lich)
         {
             return;
         }

@@ -111,7 +111,7 @@ public class TileCreator : MonoBehaviour {
 		BaseType baseType = _worldMap.GetBaseTypeAtPosition(x, y);
 		if (_worldMap.IsLand (x, y)) {
 			artSignifier = GetGrassArtSignifier (x, y);
-		} else if (baseType == BaseType.Water) {
+		} else if (baseType == BaseType.Ocean) {
 			artSignifier = GroundTextureTypes.Water;
 		} else {
 			artSignifier = GroundTextureTypes.Lake;
@@ -301,7 +301,7 @@ public class TileCreator : MonoBehaviour {
 	{
 		if (baseType == BaseType.Grass) {
 			return GetGrassArtSignifier ((int)graphPosition.x, (int)graphPosition.y);
-		} else if (baseType == BaseType.Water) {
+		} else if (baseType == BaseType.Ocean) {
 			return GroundTextureTypes.Water;
 		} else {
 			return GroundTextureTypes.Lake;

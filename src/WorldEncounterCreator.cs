@@ -102,8 +102,8 @@ public class WorldEncounterCreator {
 
 	private void PlaceCapitalCityLocation()
 	{
-		// The capital takes the Legendary candidate farthest from the player's start.
-		List<LocationPlacementData> capitalData = _locationPlacementDataByDifficulty[(int) CombatEncounterData.EncounterDifficulty.Legendary];
+		// The capital takes the Insane candidate farthest from the player's start.
+		List<LocationPlacementData> capitalData = _locationPlacementDataByDifficulty[(int) CombatEncounterData.EncounterDifficulty.Insane];
 		LocationPlacementData farthestData = GetDataFarthestFromPlayer (capitalData);
 		capitalData.Remove (farthestData);
 		
