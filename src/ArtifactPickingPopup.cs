@@ -17,7 +17,7 @@ public class ArtifactPickingPopup : MonoBehaviour, IArtifactPicker
 
     public Border _border;
 
-    private ArtifactPicker.ArtifactPickedDelegate _artifactPickedCallback;
+    private ArtifactSpace.ArtifactPickedDelegate _artifactPickedCallback;
 
     private Vector3Tweener _positionTweener = new Vector3Tweener();
 
@@ -35,7 +35,7 @@ public class ArtifactPickingPopup : MonoBehaviour, IArtifactPicker
     /// _artifactVisualPositions, and _artifactNames needs at least as many entries. Extra artifacts
     /// are ignored.
     /// </summary>
-    public void PickArtifact(List<IArtifact> artifacts, ArtifactPicker.ArtifactPickedDelegate callback)
+    public void PickArtifact(List<IArtifact> artifacts, ArtifactSpace.ArtifactPickedDelegate callback)
     {
         _positionTweener = Tweener.Tween(_offscreenPosition, _activePosition, 0.5f, TweenAlgorithms.TweenType.EaseOutBack);
 

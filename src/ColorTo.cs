@@ -6,6 +6,8 @@ public class ColorTo : MonoBehaviour {
 	public Color _endColor;
 	public float _duration;
 	public TweenAlgorithms.TweenType _tweenType;
+	// Seconds to hold the start colour before the fade begins.
+	public float _delay;
 	private bool _initialized;
 	
 	// Use this for initialization
@@ -29,8 +31,12 @@ public class ColorTo : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Once Stop clears the tweener, the next frame removes this component.
-		if(_tweener != null)
+		if(_tweener != null) {
+			_delay -= Time.deltaTime;
+			if(_delay < 0)
+				_tweener.Update();
 			renderer.material.color = _tweener.GetValue();
+		}
 		else
 			Destroy(this);
 	}

@@ -1,4 +1,4 @@
-using TweenAlgorithms;
+using static TweenAlgorithms;
 using UnityEngine;
 
 public class DescriptionVisuals : MonoBehaviour 

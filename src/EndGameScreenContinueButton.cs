@@ -35,13 +35,14 @@ public class EndGameScreenContinueButton : MonoBehaviour
         // This expects an object at "UICamera/Black"; if it is absent, Find returns null and
         // AddComponent throws.
         GameObject blackGO = GameObject.Find("UICamera/Black");
-        FadeSprite fs = blackGO.AddComponent<FadeSprite>();
-        fs._finalAlpha = 1.0f;
-        fs._fadeTime = 1.0f;
+        ColorTo fs = blackGO.AddComponent<ColorTo>();
+        fs._endColor = blackGO.renderer.material.color;
+        fs._endColor.a = 1.0f;
+        fs._duration = 1.0f;
         fs._delay = 0;
-        MoveGameObject mgo = _endScreenGO.AddComponent<MoveGameObject>();
-        mgo._finalPosition = new Vector3(0, 300, -50);
-        mgo._moveTime = 0.5f;
+        MoveTo mgo = _endScreenGO.AddComponent<MoveTo>();
+        mgo._endPosition = new Vector3(0, 300, -50);
+        mgo._duration = 0.5f;
         mgo._tweenType = TweenAlgorithms.TweenType.EaseInCubic;
         // The one-second delay matches the one-second fade, so the scene loads once the screen is
         // black.

@@ -73,6 +73,7 @@ public class Game : MonoBehaviour {
 		
 		DecisionMaker.SetRandom(new UnityRandom());
 		_turnManager = new TurnManager();
+		FactoryRegistrationManager.RegisterTurnManager(_turnManager);
 		_turnManager.RegisterToTurnBeginEvent(TurnBegan);
 		
 		_worldMap = new WorldMap();
@@ -98,6 +99,7 @@ public class Game : MonoBehaviour {
 
 		_scoreSystem = ScoreSystemFactory.CreateScoreSystem();
 		_playerCamera = CameraFactory.CreatePlayerFollowingCamera();
+		FactoryRegistrationManager.RegisterPlayerFollowingCamera(_playerCamera);
 		_turnManager.Begin();
 
 		CleanupLoadingVisuals();
@@ -139,14 +141,15 @@ public class Game : MonoBehaviour {
 	}
 
 	void CleanupLoadingVisuals() {
-		MoveGameObject moveWordsScript = _loadingWords.gameObject.AddComponent<MoveGameObject>();
-		moveWordsScript._finalPosition = new Vector3(-240.0f, -50.0f, -1000.0f);
-		moveWordsScript._moveTime = 1.0f;
+		MoveTo moveWordsScript = _loadingWords.gameObject.AddComponent<MoveTo>();
+		moveWordsScript._endPosition = new Vector3(-240.0f, -50.0f, -1000.0f);
+		moveWordsScript._duration = 1.0f;
 		moveWordsScript._tweenType = TweenAlgorithms.TweenType.EaseInCubic;
 		
-		FadeSprite blackFader = _black.AddComponent<FadeSprite>();
-		blackFader._finalAlpha = 0.0f;
-		blackFader._fadeTime = 1.0f;
+		ColorTo blackFader = _black.AddComponent<ColorTo>();
+		blackFader._endColor = _black.renderer.material.color;
+		blackFader._endColor.a = 0.0f;
+		blackFader._duration = 1.0f;
 		blackFader._delay = 0.5f;
 	}
 

@@ -5,5 +5,5 @@ public interface IArtifactPicker
 	/// <summary>
 	/// The chosen artifact arrives through the callback, not a return value.
 	/// </summary>
-	void PickArtifact(List<IArtifact> artifacts, ArtifactPicker.ArtifactPickedDelegate callback);
+	void PickArtifact(List<IArtifact> artifacts, ArtifactSpace.ArtifactPickedDelegate callback);
 }

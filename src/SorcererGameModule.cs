@@ -29,6 +29,7 @@ public class SorcererGameModule : IGameModule
 		_isTutorial = tutorial;
 		_worldMap = worldMap;
 		_sorcererSubModule = sorcererSubModule;
+		FactoryRegistrationManager.RegisterSorcererGameModule(this);
 
 		_manaVisualsGo = Object.Instantiate(Resources.Load("UI/ManaUI")) as GameObject;
 		_sorcererManaSystem = new SorcererManaSystem(_manaVisualsGo.GetComponent<SorcererManaSystemVisuals>());
@@ -76,6 +77,11 @@ public class SorcererGameModule : IGameModule
 		_sorcererSubModule.SetupVisuals(_visuals, _sorcererManaSystem, _combatSorcerer);
 
 		new HealAbility(_soulEater, _pc, _combatSorcerer, new HealVisuals(_soulManagementSheetGo.GetComponent<SoulManagementSheet>()));
+
+		CapturedVisuals capturedVisuals = (Object.Instantiate(Resources.Load("UI/CapturedVisuals")) as GameObject).GetComponent<CapturedVisuals>();
+		// Clicking a captured location's tab hides the panel again.
+		capturedVisuals.Init(capturedVisuals.Hide);
+		new CapturedManager(capturedVisuals, _uiManager);
 
 		_saveSystemUnlocker = new SaveSystemUnlocker(_notorietyManager);
 	}
@@ -169,15 +175,15 @@ public class SorcererGameModule : IGameModule
 			_soulManagementSheetGo.GetComponent<SoulManagementSheet>().ScootIn();
 		}
 
-		MoveGameObject mgo = _manaVisualsGo.AddComponent<MoveGameObject>();
-		mgo._finalPosition = new Vector3(-111, 92, -5.75f);
-		mgo._moveTime = 0.5f;
+		MoveTo mgo = _manaVisualsGo.AddComponent<MoveTo>();
+		mgo._endPosition = new Vector3(-111, 92, -5.75f);
+		mgo._duration = 0.5f;
 
 		// The visuals are assumed to be a Component; any other implementation makes this cast
 		// null.
-		mgo = (_visuals as Component).gameObject.AddComponent<MoveGameObject>();
-		mgo._finalPosition = new Vector3(0, 0, 0);
-		mgo._moveTime = .5f;
+		mgo = (_visuals as Component).gameObject.AddComponent<MoveTo>();
+		mgo._endPosition = new Vector3(0, 0, 0);
+		mgo._duration = .5f;
 	}
 
 	public void WinGame() {

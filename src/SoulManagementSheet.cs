@@ -9,6 +9,7 @@ public class SoulManagementSheet : MonoBehaviour {
 	public TextMesh _soulManaConversionCounter;
 	
 	public ConsumeSoulsButton _manaGenerationButton;
+	public HealSorcererButton _healButton;
 	
 	public int _numSouls = 0;
 	
@@ -45,18 +46,18 @@ public class SoulManagementSheet : MonoBehaviour {
 	
 	public void SetupHealButton(HealAbilityVisualsSpace.HealButtonHitDelegate buttonCallback, HealAbilityVisualsSpace.CanUseDelegate canUseCheck)
 	{
-		
+		_healButton.Init(buttonCallback, canUseCheck);
 	}
 	
 	public void ScootIn()
 	{
-		// Guard so only one MoveGameObject is ever added.
+		// Guard so only one MoveTo is ever added.
 		if(_scooted)
 			return;
 		
 		_scooted = true;
-		MoveGameObject moveGameObject = gameObject.AddComponent<MoveGameObject>();
-		moveGameObject._finalPosition = new Vector3(146, -64.5f, -1f);
-		moveGameObject._moveTime = .5f;
+		MoveTo moveGameObject = gameObject.AddComponent<MoveTo>();
+		moveGameObject._endPosition = new Vector3(146, -64.5f, -1f);
+		moveGameObject._duration = .5f;
 	}
 }

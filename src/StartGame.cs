@@ -69,9 +69,10 @@ public class StartGame : MonoBehaviour {
     public void Activate()
     {
         // Fades the screen to black over one second.
-        FadeSprite system = _black.gameObject.AddComponent<FadeSprite>();
-        system._finalAlpha = 1;
-        system._fadeTime = 1;
+        ColorTo system = _black.gameObject.AddComponent<ColorTo>();
+        system._endColor = _black.renderer.material.color;
+        system._endColor.a = 1;
+        system._duration = 1;
         system._delay = 0;
         if (_screenTransition != null)
         {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using TweenAlgorithms;
+using static TweenAlgorithms;
 using CombatAnimationSpace;
 
 /// <summary>

@@ -1,4 +1,4 @@
-namespace ArtifactPicker {
+namespace ArtifactSpace {
 
     /// <summary>
     /// Reports the artifact that was picked.

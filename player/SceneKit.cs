@@ -1,0 +1,59 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The shapes the scene set-ups repeat. A root object starts inactive, so that its scripts (and its
+/// children's) wake only when Activate is called, once their inspector fields are set.
+/// </summary>
+static class SceneKit
+{
+	public static GameObject Obj(string name, Transform parent, Vector3 localPosition)
+	{
+		GameObject go = new GameObject(name);
+		if (parent == null) go.SetActive(false); else go.transform.parent = parent;
+		go.transform.localPosition = localPosition;
+		return go;
+	}
+
+	public static GameObject Quad(string name, Transform parent, Vector3 localPosition, Vector3 scale, Color color)
+	{
+		GameObject go = Obj(name, parent, localPosition);
+		go.transform.localScale = scale;
+		go.AddComponent<MeshRenderer>().material.color = color;
+		return go;
+	}
+
+	public static TextMesh Text(string name, Transform parent, Vector3 localPosition, string text)
+	{
+		TextMesh mesh = Obj(name, parent, localPosition).AddComponent<TextMesh>();
+		mesh.text = text;
+		return mesh;
+	}
+
+	public static Camera Camera(string name, Vector3 position, float orthographicSize)
+	{
+		Camera camera = Obj(name, null, position).AddComponent<Camera>();
+		camera.orthographicSize = orthographicSize;
+		return camera;
+	}
+
+	/// <summary>The tile art: the tile prefab and one blank texture per art type, in enum order, named after it.</summary>
+	public static TileCreator Tiles(Transform parent)
+	{
+		TileCreator creator = Obj("TileCreator", parent, Vector3.zero).AddComponent<TileCreator>();
+		creator._tilePrefab = Resources.Load("Prefabs/Tile") as GameObject;
+		creator._groundTextures = Textures(typeof(TileCreator.GroundTextureTypes));
+		creator._level2Textures = Textures(typeof(TileCreator.Level2TextureTypes));
+		return creator;
+	}
+
+	static Texture2D[] Textures(Type artTypes)
+	{
+		return Array.ConvertAll(Enum.GetNames(artTypes), name => new Texture2D(1, 1) { name = name });
+	}
+
+	public static void Activate(params Component[] roots)
+	{
+		foreach (Component root in roots) root.gameObject.SetActive(true);
+	}
+}
