@@ -52,6 +52,28 @@ static class SceneKit
 		return Array.ConvertAll(Enum.GetNames(artTypes), name => new Texture2D(1, 1) { name = name });
 	}
 
+	public static GameObject Load(string path)
+	{
+		return Resources.Load(path) as GameObject;
+	}
+
+	/// <summary>
+	/// The cameras that the game's scripts look for: "Main Camera" (Camera.main) with the child collider
+	/// that pop-ups switch on to block clicks on the map behind them, "UICamera" with its "Black" cover,
+	/// and the "DescriptionAnchor" that descriptions hang from. Returns Black.
+	/// </summary>
+	public static GameObject Cameras(Color black)
+	{
+		Camera main = Camera("Main Camera", new Vector3(0, 0, -300), 150);
+		Obj("ClickBlocker", main.transform, new Vector3(0, 0, 250)).AddComponent<BoxCollider>().enabled = false;
+		// The UI is laid out around the origin, on the UI layer.
+		Camera ui = Camera("UICamera", new Vector3(0, 0, -1500), 200);
+		GameObject cover = Quad("Black", ui.transform, new Vector3(0, 0, 600), new Vector3(700, 450, 1), black);
+		ui.gameObject.layer = cover.layer = LayerMask.NameToLayer("UI");
+		Activate(main, ui, Obj("DescriptionAnchor", null, Vector3.zero).transform);
+		return cover;
+	}
+
 	public static void Activate(params Component[] roots)
 	{
 		foreach (Component root in roots) root.gameObject.SetActive(true);

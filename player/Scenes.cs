@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The scenes, built in code: the objects and inspector values that Unity's scene files would hold.
 /// </summary>
-static class Scenes
+public static class Scenes
 {
 	public static void Register()
 	{

@@ -102,8 +102,8 @@ public class WorldEncounterCreator {
 
 	private void PlaceCapitalCityLocation()
 	{
-		// The capital takes the Insane candidate farthest from the player's start.
-		List<LocationPlacementData> capitalData = _locationPlacementDataByDifficulty[(int) CombatEncounterData.EncounterDifficulty.Insane];
+		// The capital takes the Extreme candidate farthest from the player's start: Insane is only the map's edge (see GetDifficultyByPosition), which is beach.
+		List<LocationPlacementData> capitalData = _locationPlacementDataByDifficulty[(int) CombatEncounterData.EncounterDifficulty.Extreme];
 		LocationPlacementData farthestData = GetDataFarthestFromPlayer (capitalData);
 		capitalData.Remove (farthestData);
 		

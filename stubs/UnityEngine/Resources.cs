@@ -14,8 +14,8 @@
 // Texture, AudioClip or GUISkin a string makes a blank asset of that name (the same one per name) and an
 // object sets its fields, e.g. { "name": "Song", "_length": 90 } or { "color": [1, 0, 0, 1], "mainTexture": "Grass" }.
 // Missing art is a blank placeholder: no JSON file gives a GameObject with a MeshRenderer; a public
-// GameObject / component / Material / Texture field left unset gets a child (or asset) named after the
-// field, and unset arrays, lists and [Serializable] class fields become empty ones, as Unity's own are.
+// GameObject / engine component / Material / Texture field left unset gets a child (or asset) named after
+// the field (a field holding one of the game's own scripts stays null), and unset arrays, lists and [Serializable] class fields become empty ones, as Unity's own are.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -255,7 +255,8 @@ namespace UnityEngine
 				else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 				{
 					Type made = GameObject.Concrete(type);
-					if (made.IsAbstract || made == typeof(Component) || made == typeof(Behaviour) || made == typeof(MonoBehaviour)) continue;
+					// Only art: engine and art-package components; a game script field left unset stays null.
+					if (made.IsAbstract || made.Assembly != typeof(Component).Assembly || made == typeof(Component) || made == typeof(Behaviour) || made == typeof(MonoBehaviour)) continue;
 					GameObject child = new GameObject(f.Name);
 					child.transform._parent = component.transform;
 					component.transform._children.Add(child.transform);
