@@ -27,7 +27,7 @@ static class DebugScenes
 	public static void BuildEventVisualsTest()
 	{
 		GameObject go = Stage("EventVisualsTest");
-		go.AddComponent<EventVisualsTest>()._data = SceneKit.Load("Events/Village").GetComponent<EventData>();
+		go.AddComponent<EventVisualsTest>()._data = SceneKit.Load("Events/Psychosis2").GetComponent<EventData>();
 		go.SetActive(true);
 	}
 

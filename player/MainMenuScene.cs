@@ -42,7 +42,7 @@ static class MainMenuScene
 		GameObject options = SceneKit.Obj("Options", null, new Vector3(0, 0, -100));
 		foreach (MuteButton.MuteType muteType in new[] { MuteButton.MuteType.Music, MuteButton.MuteType.Sound })
 		{
-			GenericButton button = Button("Mute" + muteType, options.transform, new Vector3(muteType == MuteButton.MuteType.Music ? 880 : 960, 1080, 0), muteType.ToString());
+			GenericButton button = Button("Mute" + muteType, options.transform, new Vector3(muteType == MuteButton.MuteType.Music ? 820 : 960, 1080, 0), muteType.ToString());
 			MuteButton mute = button.gameObject.AddComponent<MuteButton>();
 			mute._muteType = muteType;
 			mute._activeImage = SceneKit.Quad("ActiveImage", button.transform, new Vector3(0, 0, -2), new Vector3(30, 30, 1), Color.white);

@@ -41,7 +41,7 @@ static class SceneKit
 	public static TileCreator Tiles(Transform parent)
 	{
 		TileCreator creator = Obj("TileCreator", parent, Vector3.zero).AddComponent<TileCreator>();
-		creator._tilePrefab = Resources.Load("Prefabs/Tile") as GameObject;
+		creator._tilePrefab = Load("Prefabs/Tile");
 		creator._groundTextures = Textures(typeof(TileCreator.GroundTextureTypes));
 		creator._level2Textures = Textures(typeof(TileCreator.Level2TextureTypes));
 		return creator;

@@ -8,5 +8,11 @@ public static class Scenes
 	public static void Register()
 	{
 		Application.RegisterScene("Empty", () => { });
+		Application.RegisterScene("MainMenu", MainMenuScene.Build);
+		Application.RegisterScene("Game", () => GameScene.Build());
+		Application.RegisterScene("TestCombat", DebugScenes.BuildTestCombat);
+		Application.RegisterScene("BorderTest", DebugScenes.BuildBorderTest);
+		Application.RegisterScene("EventVisualsTest", DebugScenes.BuildEventVisualsTest);
+		Application.RegisterScene("GraphLineTest", DebugScenes.BuildGraphLineTest);
 	}
 }

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using Xunit;
+
+public class DecisionMakerTests : GameTest
+{
+	[Fact]
+	public void ZeroWeight_IsNeverPicked_AndOnlyThePickedDecisionRuns()
+	{
+		List<int> weights = new List<int> { 0, 5, 0, 5, 0 };
+		int[] runs = new int[weights.Count];
+		List<DecisionMaker.DecisionDelegate> decisions = new List<DecisionMaker.DecisionDelegate>();
+		for (int i = 0; i < weights.Count; i++)
+		{
+			int index = i;
+			decisions.Add(() => runs[index]++);
+		}
+
+		for (int i = 0; i < 2000; i++)
+		{
+			DecisionMaker.MakeWeightedDecision(weights, decisions);
+		}
+		Assert.Equal(0, runs[0] + runs[2] + runs[4]);
+		Assert.Equal(2000, runs[1] + runs[3]);
+		Assert.InRange(runs[1], 900, 1100);
+	}
+
+	[Fact]
+	public void Picks_FollowTheWeights()
+	{
+		List<int> weights = new List<int> { 1, 2, 7 };
+		int[] picks = new int[3];
+		for (int i = 0; i < 10000; i++)
+		{
+			picks[DecisionMaker.MakeWeightedDecision(weights)]++;
+		}
+		Assert.InRange(picks[0], 900, 1100);
+		Assert.InRange(picks[1], 1850, 2150);
+		Assert.InRange(picks[2], 6750, 7250);
+	}
+}
