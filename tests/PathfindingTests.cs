@@ -66,29 +66,31 @@ public class PathfindingTests : GameTest
 	[Fact]
 	public void GroundWithoutBeaches_KeepsOffTheShore_UntilARoadIsLaidThere()
 	{
-		WorldMap map = Map(kWallWithGap);
-		// The gap and the cells beside it touch the water, so they are beach.
-		Assert.Empty(map.GetPathfinding().SearchForPathOnGroundWithNoBeaches(new Vector2(0, 4), new Vector2(8, 4)));
+		// Cells beside water, and the map's edge, are shore; the way round the wall passes the shore at y = 1.
+		WorldMap map = Map("...........", "...........", ".....~.....", ".....~.....", ".....~.....", ".....~.....", ".....~.....");
+		Vector2 start = new Vector2(1, 5), end = new Vector2(9, 5);
+		Assert.Empty(map.GetPathfinding().SearchForPathOnGroundWithNoBeaches(start, end));
 
-		for (int x = 3; x <= 5; x++)
+		for (int x = 4; x <= 6; x++)
 		{
-			map.SetGarnishTypeAtPoint(x, 0, GarnishType.Road);
+			map.SetGarnishTypeAtPoint(x, 1, GarnishType.Road);
 		}
-		List<Vector2> path = map.GetPathfinding().SearchForPathOnGroundWithNoBeaches(new Vector2(0, 4), new Vector2(8, 4));
-		AssertWalkable(map, path, new Vector2(0, 4), new Vector2(8, 4), false);
-		Assert.Contains(new Vector2(4, 0), path);
+		List<Vector2> path = map.GetPathfinding().SearchForPathOnGroundWithNoBeaches(start, end);
+		AssertWalkable(map, path, start, end, false);
+		Assert.Contains(new Vector2(5, 1), path);
 	}
 
 	[Fact]
 	public void Search_TakesTheCheaperRoadDetourOverTheShorterGrassWay()
 	{
-		WorldMap map = Map("=========", ".........", ".........", ".........");
-		List<Vector2> path = map.GetPathfinding().SearchForPathOnGroundWithNoBeaches(new Vector2(0, 2), new Vector2(8, 2));
+		WorldMap map = Map("...........", ".=========.", "...........", "...........", "...........", "...........");
+		Vector2 start = new Vector2(1, 4), end = new Vector2(9, 4);
+		List<Vector2> path = map.GetPathfinding().SearchForPathOnGroundWithNoBeaches(start, end);
 
-		AssertWalkable(map, path, new Vector2(0, 2), new Vector2(8, 2), false);
-		for (int x = 1; x <= 7; x++)
+		AssertWalkable(map, path, start, end, false);
+		for (int x = 2; x <= 8; x++)
 		{
-			Assert.Contains(new Vector2(x, 0), path);
+			Assert.Contains(new Vector2(x, 1), path);
 		}
 	}
 }
