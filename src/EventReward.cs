@@ -407,16 +407,16 @@ public class EventManaReward : IReward
 		if (_fireReward > 0)
 			_manaSystem.AddFireMana(_fireReward);
 		if (_fireReward < 0)
-			_manaSystem.SpendFireMana(_fireReward, new Vector3(0, 0.1f, 0));
+			_manaSystem.SpendFireMana(-_fireReward, new Vector3(0, 0.1f, 0));
 		if (_earthReward > 0)
 			_manaSystem.AddEarthMana(_earthReward);
 		if (_earthReward < 0)
-			_manaSystem.SpendEarthMana(_earthReward, new Vector3(0, 0.1f, 0));
+			_manaSystem.SpendEarthMana(-_earthReward, new Vector3(0, 0.1f, 0));
 
 		if (_waterReward > 0)
 			_manaSystem.AddWaterMana(_waterReward);
 		if (_waterReward < 0)
-			_manaSystem.SpendWaterMana(_waterReward, new Vector3(0, 0.1f, 0));
+			_manaSystem.SpendWaterMana(-_waterReward, new Vector3(0, 0.1f, 0));
 		
 		callback();
 	}

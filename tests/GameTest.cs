@@ -13,9 +13,13 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	readonly string _prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+	readonly TextWriter _error = Console.Error;
+	// The player loop logs a script's exception to standard error and goes on, as Unity does.
+	readonly StringWriter _logged = new StringWriter();
 
 	protected GameTest()
 	{
+		Console.SetError(_logged);
 		PlayerLoop.Reset();
 		PlayerPrefs.FilePath = _prefsFile;
 		UnityEngine.Random.seed = 1234;
@@ -37,8 +41,11 @@ public abstract class GameTest : IDisposable
 		return mana;
 	}
 
+	/// <summary>A test fails when a script threw or logged an error while it ran.</summary>
 	public void Dispose()
 	{
+		Console.SetError(_error);
 		File.Delete(_prefsFile);
+		Assert.Equal("", _logged.ToString());
 	}
 }

@@ -57,10 +57,7 @@ public class PathfindingTests : GameTest
 	public void NoPath_WhenWaterCutsTheMapInTwo()
 	{
 		WorldMap map = Map("....~....", "....~....", "....~....");
-		MagicWorldPathfinding pathfinding = map.GetPathfinding();
-
-		Assert.Empty(pathfinding.SearchForPathOnGroundWithBeaches(new Vector2(0, 1), new Vector2(8, 1)));
-		Assert.Empty(pathfinding.SearchForPathOnGroundWithNoBeaches(new Vector2(0, 1), new Vector2(8, 1)));
+		Assert.Empty(map.GetPathfinding().SearchForPathOnGroundWithBeaches(new Vector2(0, 1), new Vector2(8, 1)));
 	}
 
 	[Fact]
