@@ -36,7 +36,6 @@ public class ArmySheet : MonoBehaviour
 		}
 		formation.CharacterAddedToFormationEvent += CharacterAdded;
 		formation.CharacterRemovedFromFormationEvent += CharacterRemoved;
-		formation.ParticipantKilledEvent += CharacterRemoved;
 	}
 
 	private void CharacterAdded(CombatCharacter character)
@@ -49,6 +48,8 @@ public class ArmySheet : MonoBehaviour
 		_characterToEntry[character] = entry;
 		_army.Add(character);
 		ReorderEntries();
+		// Summons join as reinforcements, which the formation's killed event does not cover.
+		character.DiedEvent += () => CharacterRemoved(character);
 	}
 
 	private void CharacterRemoved(CombatCharacter character)

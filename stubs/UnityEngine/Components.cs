@@ -59,8 +59,8 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		Vector3[] _positions = new Vector3[0];
-		Color _startColor = Color.white, _endColor = Color.white;
+		internal Vector3[] _positions = new Vector3[0];
+		internal Color _startColor = Color.white, _endColor = Color.white;
 		public void SetVertexCount(int count) { Array.Resize(ref _positions, count); }
 		public void SetPosition(int index, Vector3 position) { _positions[index] = position; }
 		public void SetColors(Color start, Color end) { _startColor = start; _endColor = end; }

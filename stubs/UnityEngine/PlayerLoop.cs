@@ -492,6 +492,7 @@ namespace UnityEngine
 				}
 				else if (c is Renderer renderer)
 				{
+					if (renderer is LineRenderer lr) line += " line=" + lr._positions.Length + " points linecolor=" + lr._startColor;
 					Material m = renderer.shownMaterial;
 					if (!renderer.enabled) line += " hidden";
 					else if (m != null)
