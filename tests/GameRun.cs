@@ -13,6 +13,8 @@ public class GameRun
 	public GameRun(string scene, int seed = 1, string prefs = "")
 	{
 		PlayerLoop.Reset();
+		// The class chosen on the title is kept across scene loads, so a run starts with none chosen.
+		BetweenSceneData.Instance = new BetweenSceneData();
 		File.WriteAllText(PrefsFile, prefs);
 		PlayerPrefs.FilePath = PrefsFile;
 		UnityEngine.Random.seed = seed;

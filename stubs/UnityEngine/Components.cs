@@ -84,18 +84,20 @@ namespace UnityEngine
 	{
 		public float orthographicSize = 5;
 
-		/// <summary>The enabled camera on the active object named "Main Camera".</summary>
+		/// <summary>The enabled camera on the active object named "Main Camera" (a clone keeps the name, as
+		/// Unity's clone keeps the tag); the one made last.</summary>
 		public static Camera main
 		{
 			get
 			{
+				Camera main = null;
 				foreach (GameObject go in PlayerLoop._objects)
 				{
-					if (go.name != "Main Camera" || !go.activeInHierarchy) continue;
+					if (go.name.Replace("(Clone)", "") != "Main Camera" || !go.activeInHierarchy) continue;
 					Camera camera = go.GetComponent<Camera>();
-					if (camera != null && camera.enabled) return camera;
+					if (camera != null && camera.enabled) main = camera;
 				}
-				return null;
+				return main;
 			}
 		}
 
