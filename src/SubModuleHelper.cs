@@ -15,6 +15,7 @@ public class SubModuleHelper
         levelupSystem.PrepareFireSpellForLevelup( SorcererSpellFactory.CreateImbue( combatSorcerer ) );
         levelupSystem.PrepareFireSpellForLevelup( SorcererSpellFactory.CreateCurse( combatSorcerer ) );
         levelupSystem.PrepareFireSpellForLevelup( SorcererSpellFactory.CreateFireBlast( combatSorcerer ) );
+        levelupSystem.PrepareFireSpellForLevelup( SorcererSpellFactory.CreateSummonFireImp( pc, worldMap ) );
     }
 
     static void SetupWaterSpells( SorcererLevelUpSystem levelupSystem, CombatCharacter combatSorcerer, PlayerCharacter pc, WorldMap worldMap )
