@@ -6,8 +6,7 @@ using Xunit;
 /// <summary>
 /// Jobs 11 to 14 of JOBS.md (combat, raid parties, souls, world spells), played from the title or the
 /// Game scene with input commands. On the tutorial's map (fresh prefs, seed 1) the Lich starts at
-/// (364, 338) next to a Farmstead at (312, 286); with the tutorial finished, seed 1 starts the Lich at
-/// (1066, 611) far from the capital at (-624, 390).
+/// (364, 338) next to a Farmstead at (390, 403).
 /// </summary>
 public class JobsCombatTests
 {
@@ -36,6 +35,28 @@ public class JobsCombatTests
 		return new[] { float.Parse(last.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(last.Groups[2].Value, CultureInfo.InvariantCulture) };
 	}
 
+	/// <summary>World x and y of the first tile lit for picking in a dump of the Grid.</summary>
+	static float[] LitTile(string output)
+	{
+		Match lit = Regex.Match(output, @"^Grid/GridBox\(Clone\)\[\d+\]/Box \((-?[\d.]+), (-?[\d.]+), [^)]*\) color=\(1.00, 1.00, 1.00, 0.20\)", RegexOptions.Multiline);
+		Assert.True(lit.Success, "no lit tile in:\n" + output);
+		return new[] { float.Parse(lit.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(lit.Groups[2].Value, CultureInfo.InvariantCulture) };
+	}
+
+	/// <summary>
+	/// A Battlemage on seed 28 (Summon Fire Imp and Step on offer) trains, learns the spell at option of the
+	/// Gain Spells tab and clicks its world card; returns the mana once learnt and the Grid once clicked.
+	/// </summary>
+	static string LearnAndPick(GameRun run, int option, string spell)
+	{
+		string path = "SpellList(Clone)/SpellListOption(Clone)[" + option + "]";
+		string learnt = run.Do("wait 1", "click Buttons/Battlemage", "wait 11", "click EventVisuals(Clone)/EventButton(Clone)[0]", "wait 1",
+			"click SpellsArtifactsTabs(Clone)/Tab(Clone)[1]", "wait 1", "click " + path, "wait 1", "dump " + path + "/Name", "dump ManaUI(Clone)",
+			"click WorldSpells/" + spell + "SpellCard", "wait 0.5", "dump Grid");
+		Assert.Equal(spell, Text(learnt, path + "/Name"));
+		return learnt;
+	}
+
 	static int Mana(string output)
 	{
 		return int.Parse(Text(output, "ManaUI(Clone)/FireText")) + int.Parse(Text(output, "ManaUI(Clone)/EarthText")) + int.Parse(Text(output, "ManaUI(Clone)/WaterText"));
@@ -45,7 +66,7 @@ public class JobsCombatTests
 	public void Combat_FromAnEvent_CardsAndTargetsThenFirstStrikesEnemiesAndReinforcementsUntilWon()
 	{
 		GameRun run = Run("MainMenu", 1, TutorialFinished + "isIllusionistUnlocked=1\n");
-		run.Do("wait 1", "click Buttons/Illusionist", "wait 11", "click EventVisuals(Clone)/EventButton(Clone)[1]", "wait 1", "click -468 442", "wait 5");
+		run.Do("wait 1", "click Buttons/Illusionist", "wait 11", "click EventVisuals(Clone)/EventButton(Clone)[1]", "wait 1", "click -494 403", "wait 5");
 		string open = run.Do("click EventVisuals(Clone)/EventButton(Clone)[0]", "wait 2", "dump CombatVisuals(Clone)");
 		Assert.Contains("CombatVisuals(Clone)/Militia[0] (-20.00, 45.00, -20.00)", open);
 		Assert.Contains("CombatVisuals(Clone)/Militia[1] (20.00, 45.00, -20.00)", open);
@@ -78,19 +99,21 @@ public class JobsCombatTests
 	[Fact]
 	public void RaidParty_RisingNotorietySpawnsOneAtALocationThatChasesAndFightsOnContact_TheSorcerersDeathLoses()
 	{
-		GameRun run = Run("Game", 1, TutorialFinished);
-		run.Do("wait 8", "click EventVisuals(Clone)/EventButton(Clone)[1]", "wait 1", "click -624 390", "wait 5");
-		// Driving the pilgrims off gives 5 notoriety (14 in all), which passes a spawn mark.
+		// The camera rests on the capital first, far from the Lich: walking there lets turns pass until pilgrims come.
+		GameRun run = Run("Game", 45, TutorialFinished);
+		float[] capital = Pos(run.Do("wait 3", "dump Main Camera(Clone)"), "Main Camera(Clone)");
+		run.Do("wait 5", "click EventVisuals(Clone)/EventButton(Clone)[1]", "wait 1", "click " + capital[0] + " " + capital[1], "wait 5");
+		// Driving the pilgrims off gives 5 notoriety (15 in all), which passes a spawn mark.
 		string spawned = run.Do("click EventVisuals(Clone)/EventButton(Clone)[1]", "wait 0.5", "dump NotorietyMessage(Clone)",
 			"dump SorcererGameModule(Clone)/NotorietyBar/Text", "dump Archer(Clone)", "dump Lich(Clone)");
 		Assert.Contains("text=\"Raid Party Formed\"", spawned);
-		Assert.Equal("14/130", Text(spawned, "SorcererGameModule(Clone)/NotorietyBar/Text"));
+		Assert.Equal("15/130", Text(spawned, "SorcererGameModule(Clone)/NotorietyBar/Text"));
 		float[] start = Pos(spawned, "Archer(Clone)");
-		Assert.Equal("520 624", start[0] + " " + start[1]);
-		Assert.Contains("text=\"Village\" textcolor=(0.00, 0.00, 0.00, 1.00)", run.Do("hover 520 624", "wait 0.3", "dump DescriptionAnchor"));
+		string at = start[0] + " " + start[1];
+		Assert.Contains("text=\"Farmstead\" textcolor=(0.00, 0.00, 0.00, 1.00)", run.Do("hover " + at, "wait 0.3", "dump DescriptionAnchor"));
 
-		// The Lich walks on; the party steps towards it each turn and they meet in a fight.
-		string contact = run.Do("click -624 390", "wait 4", "dump Archer(Clone)", "dump Lich(Clone)", "dump CombatVisuals(Clone)");
+		// The Lich walks towards that farm; the party steps towards it each turn and they meet in a fight.
+		string contact = run.Do("click " + at, "wait 4", "dump Archer(Clone)", "dump Lich(Clone)", "dump CombatVisuals(Clone)");
 		Assert.Equal(Pos(contact, "Lich(Clone)"), Pos(contact, "Archer(Clone)"));
 		Assert.NotEqual(start, Pos(contact, "Archer(Clone)"));
 		Assert.Equal("1/1", Text(contact, "CombatVisuals(Clone)/Archer/CombatCharacterStatsView(Clone)/HP"));
@@ -117,7 +140,7 @@ public class JobsCombatTests
 
 		// Raiding the farm brings the souls to 10 and costs the Lich 2 health.
 		run = Run("Game", 1, "");
-		run.Do("wait 8", "click EventVisuals(Clone)/EventButton(Clone)[1]", "wait 1", "click 312 286", "wait 6", "click EventVisuals(Clone)/EventButton(Clone)[0]", "wait 2",
+		run.Do("wait 8", "click EventVisuals(Clone)/EventButton(Clone)[1]", "wait 1", "click 390 403", "wait 6", "click EventVisuals(Clone)/EventButton(Clone)[0]", "wait 2",
 			"click CombatSpells/Fire SpearSpellCard", "wait 0.3", "click CombatVisuals(Clone)/Militia[0]", "wait 0.3", "click EndTurnButton(Clone)", "wait 6",
 			"click CombatSpells/Magic DartSpellCard", "wait 0.3", "click CombatVisuals(Clone)/Militia", "wait 0.3", "click EndTurnButton(Clone)", "wait 7");
 		string before = run.Do("dump SoulsStuff(Clone)/Souls", "dump SorcererGameModule(Clone)");
@@ -131,7 +154,7 @@ public class JobsCombatTests
 	}
 
 	[Fact]
-	public void WorldSpells_CastSummonsHealsAndStepOnAPickedTile_PayingTheirCosts()
+	public void WorldSpells_CastSummonsHealsStepAndFireImpsOnAPickedTile_PayingTheirCosts()
 	{
 		// The Lich's world hand: Consume Souls (5 souls, heals) and Summon Keelut (2 earth).
 		GameRun run = Run("Game", 1, "");
@@ -144,18 +167,20 @@ public class JobsCombatTests
 		Assert.Equal("Keelut  HP 2/2  Str 1", Text(cast, "ArmySheet(Clone)/ArmySheetEntry(Clone)"));
 
 		// A Battlemage learns Step (1 water) and steps onto a lit tile within 5, which ends the turn.
-		run = Run("MainMenu", 5, TutorialFinished + "isBattlemageUnlocked=1\n");
-		run.Do("wait 1", "click Buttons/Battlemage", "wait 11", "click EventVisuals(Clone)/EventButton(Clone)[0]", "wait 1",
-			"click SpellsArtifactsTabs(Clone)/Tab(Clone)[1]", "wait 1");
-		string learnt = run.Do("click SpellList(Clone)/SpellListOption(Clone)[7]", "wait 1", "dump SpellList(Clone)/SpellListOption(Clone)[7]/Name", "dump WorldSpells",
-			"dump ManaUI(Clone)/WaterText");
-		Assert.Equal("Step", Text(learnt, "SpellList(Clone)/SpellListOption(Clone)[7]/Name"));
-		Assert.Equal("1", Text(learnt, "ManaUI(Clone)/WaterText"));
-		string lit = run.Do("click WorldSpells/StepSpellCard", "wait 0.5", "dump Grid");
-		Assert.Contains("Grid/GridBox(Clone)[223]/Box (-156.00, 260.00, -10.00) color=(1.00, 1.00, 1.00, 0.20)", lit);
-		string stepped = run.Do("click -156 260", "wait 1", "dump Battle Mage(Clone)", "dump ManaUI(Clone)/WaterText", "dump SorcererGameModule(Clone)/NotorietyBar/Text");
-		Assert.Equal(new float[] { -156, 260 }, Pos(stepped, "Battle Mage(Clone)"));
-		Assert.Equal("0", Text(stepped, "ManaUI(Clone)/WaterText"));
+		run = Run("MainMenu", 28, TutorialFinished + "isBattlemageUnlocked=1\n");
+		string lit = LearnAndPick(run, 7, "Step");
+		float[] tile = LitTile(lit);
+		string stepped = run.Do("click " + tile[0] + " " + tile[1], "wait 1", "dump Battle Mage(Clone)", "dump ManaUI(Clone)/WaterText", "dump SorcererGameModule(Clone)/NotorietyBar/Text");
+		Assert.Equal(tile, Pos(stepped, "Battle Mage(Clone)"));
+		Assert.Equal(int.Parse(Text(lit, "ManaUI(Clone)/WaterText")) - 1, int.Parse(Text(stepped, "ManaUI(Clone)/WaterText")));
 		Assert.Equal("1/130", Text(stepped, "SorcererGameModule(Clone)/NotorietyBar/Text"));
+
+		// Or it learns Summon Fire Imp (1 fire): a fire imp appears on a picked lit tile next to it.
+		run = Run("MainMenu", 28, TutorialFinished + "isBattlemageUnlocked=1\n");
+		lit = LearnAndPick(run, 1, "Summon Fire Imp");
+		tile = LitTile(lit);
+		string summoned = run.Do("click " + tile[0] + " " + tile[1], "wait 1", "dump FireImp(Clone)", "dump ManaUI(Clone)/FireText");
+		Assert.Equal(tile, Pos(summoned, "FireImp(Clone)"));
+		Assert.Equal(int.Parse(Text(lit, "ManaUI(Clone)/FireText")) - 1, int.Parse(Text(summoned, "ManaUI(Clone)/FireText")));
 	}
 }

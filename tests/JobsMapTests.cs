@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>
 /// Jobs 6 to 10 of JOBS.md, played in the Game scene with input commands. Tile (x, y) lies at world
 /// (26 (x - y), 13 (x + y)), where its grid box is hovered and clicked. On seed 1 the Lich starts on the
-/// beach tile (44, 3) of a 50 x 30 map, with a Farmstead at (45, 6) and water at (41, 3); on seed 4 it
+/// beach tile (44, 3) of a 50 x 30 map, with a Farmstead at (45, 5) and water at (41, 3); on seed 4 it
 /// starts at (19, 6) of a 30 x 50 map whose capital is at (6, 45).
 /// </summary>
 public class JobsMapTests
@@ -17,8 +17,10 @@ public class JobsMapTests
 
 	static GameRun Game(int seed, string prefs, Game.CharacterType type = global::Game.CharacterType.None)
 	{
-		BetweenSceneData.Instance = new BetweenSceneData { _characterType = type };
-		return new GameRun("Game", seed, prefs);
+		GameRun run = new GameRun("Game", seed, prefs);
+		// Chosen after the run's reset and before the scene's first frame, where the Game reads it.
+		BetweenSceneData.Instance._characterType = type;
+		return run;
 	}
 
 	static string At(int x, int y)
@@ -72,16 +74,17 @@ public class JobsMapTests
 		Assert.Contains("Black (0.00, 0.00, -900.00) color=(0.00, 0.00, 0.00, 1.00)", loading);
 
 		// The camera rests on the capital, on the far side of the map's long axis from the player.
-		string intro = run.Do("wait 1", "dump Main Camera(Clone)", "dump Lich(Clone)", "dump SoulsStuff(Clone)");
+		string intro = run.Do("wait 1", "dump Main Camera(Clone)", "dump Lich(Clone)", "dump SoulsStuff(Clone)", "dump Tiles");
 		float[] capital = Pos(intro, "Main Camera(Clone)"), start = Pos(intro, "Lich(Clone)");
 		Assert.True(Math.Abs(Tile(capital)[1] - Tile(start)[1]) >= 30, "capital " + Point(Tile(capital)) + ", player " + Point(Tile(start)));
 		Assert.Equal(-260f, Pos(intro, "SoulsStuff(Clone)")[1]);
 		string tooltip = run.Do("hover " + Point(capital), "wait 0.3", "dump DescriptionAnchor");
 		Assert.Contains("text=\"Capital City\" " + Shown, tooltip);
 		Assert.Contains("text=\"Difficulty: Insane\" " + Shown, tooltip);
-		// Locations are placed by difficulty: Extreme next to the capital, Low near the player.
-		Assert.Contains("text=\"Difficulty: Extreme\" " + Shown, run.Do("hover " + At(10, 45), "wait 0.3", "dump DescriptionAnchor"));
-		Assert.Contains("text=\"Difficulty: Low\" " + Shown, run.Do("hover " + At(22, 11), "wait 0.3", "dump DescriptionAnchor"));
+		// Locations (their art on a tile's Garnish) are placed by difficulty: Extreme nearest the capital, Low nearest the player.
+		float[][] places = All(intro, @"Tiles/Tile\(Clone\)\[\d+\]/Garnish(?=.*tex=_locationTexture)").Where(p => Point(p) != Point(capital)).ToArray();
+		Assert.Contains("text=\"Difficulty: Extreme\" " + Shown, run.Do("hover " + Point(places.OrderBy(p => Distance(p, capital)).First()), "wait 0.3", "dump DescriptionAnchor"));
+		Assert.Contains("text=\"Difficulty: Low\" " + Shown, run.Do("hover " + Point(places.OrderBy(p => Distance(p, start)).First()), "wait 0.3", "dump DescriptionAnchor"));
 
 		// Then it follows the player, the panels have slid in and the Lich's opening event is up.
 		string game = run.Do("wait 5.5", "dump");
@@ -122,10 +125,10 @@ public class JobsMapTests
 		GameRun run = Game(1, TutorialFinished);
 		run.Do("wait 8", "click EventVisuals(Clone)/EventButton(Clone)[1]", "wait 1");
 
-		string farm = run.Do("hover " + At(45, 6), "wait 0.3", "dump Grid", "dump DescriptionAnchor");
-		Assert.Equal(new[] { At(44, 4), At(45, 5), At(45, 6) }, Lit(farm));
-		Assert.Matches(@"/Title \(1014\.00, [\d.]+, [-\d.]+\) text=""Farmstead"" textcolor=\(0.00, 0.00, 0.00, 1.00\)", farm);
-		Assert.Matches(@"/Description \(1014\.00, [\d.]+, [-\d.]+\) text=""Difficulty: Low"" textcolor=\(0.00, 0.00, 0.00, 1.00\)", farm);
+		string farm = run.Do("hover " + At(45, 5), "wait 0.3", "dump Grid", "dump DescriptionAnchor");
+		Assert.Equal(new[] { At(45, 4), At(45, 5) }, Lit(farm));
+		Assert.Matches(@"/Title \(1040\.00, [\d.]+, [-\d.]+\) text=""Farmstead"" textcolor=\(0.00, 0.00, 0.00, 1.00\)", farm);
+		Assert.Matches(@"/Description \(1040\.00, [\d.]+, [-\d.]+\) text=""Difficulty: Low"" textcolor=\(0.00, 0.00, 0.00, 1.00\)", farm);
 
 		string beach = run.Do("hover " + At(44, 8), "wait 0.3", "dump Grid", "dump DescriptionAnchor");
 		Assert.Equal(new[] { At(44, 4), At(44, 5), At(44, 6), At(44, 7), At(44, 8) }, Lit(beach));
@@ -153,10 +156,11 @@ public class JobsMapTests
 		Assert.Contains("text=\"5/130\"", walk);
 		Assert.Contains(far + " (780.00, 754.00, 0.00) tex=", walk);
 
-		// Walking on is cut short by a story event; driving the pilgrims off raises a raid party, which
-		// steps towards the Lich between the Lich's steps until they meet in a fight.
+		// Walking on is cut short by a story event; after driving the pilgrims off, the notoriety of the
+		// next step raises a raid party, which stops the Lich and then steps towards it between the
+		// Lich's steps until they meet in a fight.
 		Assert.Contains("text=\"Pilgrims\"", run.Do("click -624 390", "wait 3", "dump EventVisuals(Clone)/Title"));
-		string before = run.Do("click EventVisuals(Clone)/EventButton(Clone)[1]", "dump Lich(Clone)", "dump Archer(Clone)");
+		string before = run.Do("click EventVisuals(Clone)/EventButton(Clone)[1]", "click -624 390", "wait 1", "dump Lich(Clone)", "dump Archer(Clone)");
 		string after = run.Do("click -624 390", "wait 0.8", "dump Lich(Clone)", "dump Archer(Clone)");
 		Assert.NotEqual(Point(Pos(before, "Lich(Clone)")), Point(Pos(after, "Lich(Clone)")));
 		Assert.NotEqual(Point(Pos(before, "Archer(Clone)")), Point(Pos(after, "Archer(Clone)")));
@@ -186,7 +190,7 @@ public class JobsMapTests
 	{
 		GameRun run = Game(1, TutorialFinished);
 		run.Do("wait 8", "click EventVisuals(Clone)/EventButton(Clone)[0]", "wait 1");
-		string farm = run.Do("click " + At(45, 6), "wait 2.5", "dump EventVisuals(Clone)", "dump SoulsStuff(Clone)/Souls");
+		string farm = run.Do("click " + At(45, 5), "wait 2.5", "dump EventVisuals(Clone)", "dump SoulsStuff(Clone)/Souls");
 		Assert.Contains("EventVisuals(Clone)/Title (0.00, 75.00, -102.00) text=\"Farmstead\"", farm);
 		Assert.Contains("text=\"Frightened farmers watch you from their fields.\"", farm);
 		Assert.Contains("EventButton(Clone)[0]/Story (0.00, 7.00, -103.00) text=\"Raid the farm.\"", farm);

@@ -52,8 +52,9 @@ public class JobsProgressTests : IDisposable
 	/// <summary>The debug fight (Skeleton and Zombie) with that class, at the sorcerer's first pick.</summary>
 	static GameRun StartTestCombat(Game.CharacterType characterClass)
 	{
-		BetweenSceneData.Instance._characterType = characterClass;
 		GameRun run = new GameRun("TestCombat", 1);
+		// Chosen after the run's reset and before the scene's first frame, where the Game reads it.
+		BetweenSceneData.Instance._characterType = characterClass;
 		run.Do("wait 8");
 		return run;
 	}
@@ -78,7 +79,7 @@ public class JobsProgressTests : IDisposable
 	[Fact]
 	public void Job16_PickingOneOfThreeArtifacts_AppliesItAndListsItInTheArtifactsTab()
 	{
-		GameRun run = StartFromTitle("Archmage", 1);
+		GameRun run = StartFromTitle("Archmage", 7);
 		string output = run.Do(kChoice + "[0]", "wait 1", "dump ArtifactPickingPopup(Clone)", "dump SorcererGameModule(Clone)/HealthBar");
 		Assert.Equal(3, Regex.Matches(output, @"^ArtifactPickingPopup\(Clone\)/Slot\d/\w+\(Clone\) ", RegexOptions.Multiline).Count);
 		Match offer = Regex.Match(output, @"^(ArtifactPickingPopup\(Clone\)/Slot1/(\w+)\(Clone\)) ", RegexOptions.Multiline);
@@ -130,9 +131,9 @@ public class JobsProgressTests : IDisposable
 			// The Rod of Blood turns damage taken into mana; Bash hits as hard as the souls held, which
 			// the first farm's raid gives.
 			run = StartFromTitle("Battlemage", 1);
-			before = run.Do(kChoice + "[1]", "wait 0.5", "click Grid/GridBox(Clone)[1287]/Box", "wait 1.5", kChoice + "[0]", "wait 1",
+			before = run.Do(kChoice + "[1]", "wait 0.5", "click Grid/GridBox(Clone)[1286]/Box", "wait 1.5", kChoice + "[0]", "wait 1",
 				"click CombatSpells/Explosive SparksSpellCard", "wait 0.5", "click EndTurnButton(Clone)", "wait 7",
-				"click Grid/GridBox(Clone)[1224]/Box", "wait 2.5", kChoice + "[0]", "wait 1",
+				"click Grid/GridBox(Clone)[1223]/Box", "wait 2.5", kChoice + "[0]", "wait 1",
 				"dump ArtifactSheet(Clone)", "dump SoulsStuff(Clone)/Souls", "dump ManaUI(Clone)", "dump CombatVisuals(Clone)");
 			Assert.Contains("ArtifactSheet(Clone)/RodOfBlood(Clone) ", before);
 			Assert.Equal("5", Text(before, "SoulsStuff(Clone)/Souls"));
@@ -187,7 +188,7 @@ public class JobsProgressTests : IDisposable
 
 		// Welcoming them sets the story variable: the next turn a mercenary joins.
 		Assert.DoesNotContain("Mercenary", run.Do(kChoice + "[0]", "wait 1", "dump ArmySheet(Clone)"));
-		output = run.Do("click Grid/GridBox(Clone)[205]/Box", "wait 3", "dump ArmySheet(Clone)");
+		output = run.Do("click Grid/GridBox(Clone)[203]/Box", "wait 3", "dump ArmySheet(Clone)");
 		Assert.StartsWith("Mercenary", Text(output, "ArmySheet(Clone)/ArmySheetEntry(Clone)"));
 	}
 

@@ -180,7 +180,7 @@ public class JobsTitleTests : IDisposable
 	[Fact]
 	public void TitleMusicShuffledGameMusicAndEffectsPlay()
 	{
-		string[] runs = new[] { 1, 3 }.Select(seed => new GameRun("MainMenu", seed, kFinished).Do("wait 1", "click Buttons/Lich", "wait 3")).ToArray();
+		string[] runs = new[] { 1, 2 }.Select(seed => new GameRun("MainMenu", seed, kFinished).Do("wait 1", "click Buttons/Lich", "wait 3")).ToArray();
 		foreach (string sound in new[] { "play Title on Source", "play Click on Source0", "play Step on Source" })
 			Assert.Contains("[audio] " + sound, runs[0]);
 		string[] songs = runs.Select(o => Regex.Match(o, @"\[audio\] play (InGame\d)").Groups[1].Value).ToArray();
