@@ -65,7 +65,9 @@ static class SceneKit
 	public static GameObject Cameras(Color black)
 	{
 		Camera main = Camera("Main Camera", new Vector3(0, 0, -300), 150);
-		Obj("ClickBlocker", main.transform, new Vector3(0, 0, 250)).AddComponent<BoxCollider>().enabled = false;
+		GameObject blocker = Obj("ClickBlocker", main.transform, new Vector3(0, 0, 250));
+		blocker.transform.localScale = new Vector3(2000, 2000, 1);
+		blocker.AddComponent<BoxCollider>().enabled = false;
 		// The UI is laid out around the origin, on the UI layer.
 		Camera ui = Camera("UICamera", new Vector3(0, 0, -1500), 200);
 		GameObject cover = Quad("Black", ui.transform, new Vector3(0, 0, 600), new Vector3(700, 450, 1), black);

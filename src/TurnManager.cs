@@ -7,7 +7,8 @@ using System.Linq;
 /// NuetralNPC, Monster, Delayer). In a type's turn its objects take their turns one after another:
 /// each gets TurnBegin and hands the turn on with EndTurn, or by being destroyed. A type with no
 /// objects is passed over. The turn begin callbacks run each time a new round starts after the
-/// last type; Begin starts the first round without them.
+/// last type; Begin starts the first round without them. No new round starts once no Player object
+/// is left: the sorcerer's map character is destroyed when he dies, and the game is over.
 /// </summary>
 public class TurnManager
 {
@@ -136,7 +137,7 @@ public class TurnManager
 			{
 				BeginTypeTurn(_typeIndex + 1);
 			}
-			else if (!startedRound)
+			else if (!startedRound && _objects.Exists(turnBasedObject => turnBasedObject.TurnType == TurnType.Player))
 			{
 				startedRound = true;
 				_turnBeginEvent();

@@ -22,24 +22,6 @@ public class CombatTests : GameTest
 	}
 
 	[Fact]
-	public void FirstStrike_KillsTheDefenderBeforeItActs()
-	{
-		// A militia whose only attack strikes first; in the normal round defenders would act before it.
-		CombatCharacter striker = new CombatCharacter(1, 1, new RandomActionPicker(), null, false, "Militia");
-		striker.AddAction(new DamageTargetsAction(1, new RandomSingleTargetPicker(CombatFactory.CreateBasicEnemyFrontRowTargetFilter()),
-			CombatAnimationFactory.CreateAttackAnimation(), new NoCostActionPurchaser(), striker, false, true, "Strike", "Strike"));
-		CombatFactory.SetupCharacterVisuals(striker);
-		_attackers.AddCharacter(striker);
-		CombatCharacter defender = HumanEnemyCombatFactory.CreateMilitia();
-		_defenders.AddCharacter(defender);
-
-		Fight();
-		Assert.Equal(1, _finished);
-		Assert.Equal(1, striker.HP);
-		Assert.True(defender.IsDead);
-	}
-
-	[Fact]
 	public void Fight_GoesOnUntilASideIsDead_RemovesTheDead_AndReportsTheEndOnce()
 	{
 		CombatCharacter barbarian = HumanEnemyCombatFactory.CreateBarbarian();

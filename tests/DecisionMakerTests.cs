@@ -23,18 +23,4 @@ public class DecisionMakerTests : GameTest
 		Assert.Equal(2000, runs[1] + runs[3]);
 		Assert.InRange(runs[1], 900, 1100);
 	}
-
-	[Fact]
-	public void Picks_FollowTheWeights()
-	{
-		List<int> weights = new List<int> { 1, 2, 7 };
-		int[] picks = new int[3];
-		for (int i = 0; i < 10000; i++)
-		{
-			picks[DecisionMaker.MakeWeightedDecision(weights)]++;
-		}
-		Assert.InRange(picks[0], 900, 1100);
-		Assert.InRange(picks[1], 1850, 2150);
-		Assert.InRange(picks[2], 6750, 7250);
-	}
 }

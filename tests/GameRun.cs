@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Plays a scene of the player in this process, as the start does: a fresh engine, a fresh PlayerPrefs
@@ -19,23 +20,36 @@ public class GameRun
 		PlayerPrefs.FilePath = PrefsFile;
 		UnityEngine.Random.seed = seed;
 		Scenes.Register();
-		PlayerLoop.LoadScene(scene);
+		Capture(new StringWriter(), () => PlayerLoop.LoadScene(scene));
 	}
 
 	/// <summary>Runs the commands (one per string, as lines of standard input) and returns the output.</summary>
 	public string Do(params string[] commands)
 	{
 		StringWriter output = new StringWriter();
-		TextWriter console = Console.Out;
+		Capture(output, () => { foreach (string command in commands) PlayerLoop.Execute(command, output); });
+		return output.ToString();
+	}
+
+	/// <summary>
+	/// The player loop logs a script's exception to standard error and goes on, as Unity does: the run's
+	/// test fails when a script logged one.
+	/// </summary>
+	static void Capture(TextWriter output, Action run)
+	{
+		StringWriter errors = new StringWriter();
+		TextWriter console = Console.Out, error = Console.Error;
 		Console.SetOut(output);
+		Console.SetError(errors);
 		try
 		{
-			foreach (string command in commands) PlayerLoop.Execute(command, output);
+			run();
 		}
 		finally
 		{
 			Console.SetOut(console);
+			Console.SetError(error);
 		}
-		return output.ToString();
+		Assert.True(errors.ToString() == "", "a script logged:\n" + errors);
 	}
 }

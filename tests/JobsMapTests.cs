@@ -196,6 +196,8 @@ public class JobsMapTests
 		Assert.Contains("EventButton(Clone)[0]/Story (0.00, 7.00, -103.00) text=\"Raid the farm.\"", farm);
 		Assert.Contains("EventButton(Clone)[2]/Story (0.00, -39.00, -103.00) text=\"Move on.\"", farm);
 		Assert.DoesNotContain("EventButton(Clone)[3]", farm);
+		// While the event is open, its blocker takes a click on the map: the Lich stays.
+		Assert.Equal(At(45, 5), Point(Pos(run.Do("click " + At(44, 3), "wait 1", "dump Lich(Clone)"), "Lich(Clone)")));
 		// Buying the harvest costs 10 gold, which the Lich lacks: dimmed, and a click on it is ignored.
 		Assert.Contains("EventButton(Clone)[1]/Background (0.00, -20.00, -102.00) color=(0.50, 0.50, 0.50, 1.00)", farm);
 		Assert.DoesNotContain("EventButton(Clone)[0]/Background (0.00, 3.00, -102.00) color=", farm);

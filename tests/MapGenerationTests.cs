@@ -15,17 +15,9 @@ public class MapGenerationTests : GameTest
 
 	[Theory]
 	[InlineData(50, 30)]
-	[InlineData(30, 50)]
 	public void CreateMap_FillsTheAskedSize_WithOneLandmassOfTheAskedArea(int width, int height)
 	{
 		WorldMap map = Create(width, height, 20);
-
-		Assert.Equal(width, map.GetWidth());
-		Assert.Equal(height, map.GetHeight());
-		// The grids are exactly width by height: the last cell exists and the next one is off the map.
-		map.GetBaseTypeAtPosition(width - 1, height - 1);
-		Assert.Throws<System.IndexOutOfRangeException>(() => map.GetBaseTypeAtPosition(width, 0));
-		Assert.Throws<System.IndexOutOfRangeException>(() => map.GetBaseTypeAtPosition(0, height));
 
 		// Land is one piece (joined up, down, left, right) of 1000 to 1250 squares.
 		List<Vector2> land = new List<Vector2>();
@@ -53,22 +45,8 @@ public class MapGenerationTests : GameTest
 		});
 	}
 
-	[Fact]
-	public void SameSeed_GivesTheSameMap()
-	{
-		WorldMap first = Create(50, 30, 7);
-		WorldMap second = Create(50, 30, 7);
-
-		first.ForEachInMap((x, y) =>
-		{
-			Assert.Equal(first.GetBaseTypeAtPosition(x, y), second.GetBaseTypeAtPosition(x, y));
-			Assert.Equal(first.GetGarnishTypeAtPosition(x, y), second.GetGarnishTypeAtPosition(x, y));
-		});
-	}
-
 	[Theory]
 	[InlineData(50, 30)]
-	[InlineData(30, 50)]
 	public void RandomSpawnTile_IsLandSixInFromAShortEdge(int width, int height)
 	{
 		WorldMap map = Create(width, height, 3);

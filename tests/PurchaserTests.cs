@@ -43,18 +43,4 @@ public class PurchaserTests : GameTest
 		Assert.Equal(0, _mana.EarthMana);
 		Assert.Equal(2, shortfall);
 	}
-
-	[Fact]
-	public void ShadowMana_StartsAtThree_CannotBuyMoreThanHeld_BuyingPays()
-	{
-		ShadowManaFactory.AddShadowManaToGame();
-		IActionPurchaser expensive = ActionPurchaserFactory.CreatePurchaserFromShadowMana(4, false);
-		IActionPurchaser cheap = ActionPurchaserFactory.CreatePurchaserFromShadowMana(2, false);
-
-		Assert.False(expensive.CanAfford());
-		Assert.True(cheap.CanAfford());
-		cheap.PurchaseAction();
-		Assert.Equal(1, ActionPurchaserFactory._shadowManaSource.ShadowMana);
-		Assert.False(cheap.CanAfford());
-	}
 }

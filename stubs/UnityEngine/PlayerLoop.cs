@@ -352,15 +352,19 @@ namespace UnityEngine
 			if (parts.Length == 2 && float.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
 				&& float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
 			{
-				float best = float.MaxValue;
+				// As Unity's ray from the camera: of the colliders whose box (its object's scale) holds the point,
+				// the one nearest the cameras (lowest z), so a pop-up's blocker in front of the map takes the click;
+				// of boxes at one depth, such as the map's overlapping ones, the one with the nearest centre.
+				(float, float) best = (float.MaxValue, 0);
 				foreach (GameObject go in _objects)
 				{
 					if (!Clickable(go)) continue;
-					Vector3 p = go.transform.position;
-					float distance = (p.x - x) * (p.x - x) + (p.y - y) * (p.y - y);
-					if (distance < best || distance == best && p.z < target.transform.position.z) { best = distance; target = go; }
+					Vector3 p = go.transform.position, size = go.transform.lossyScale;
+					(float, float) key = (p.z, (p.x - x) * (p.x - x) + (p.y - y) * (p.y - y));
+					if (Math.Abs(p.x - x) * 2 <= Math.Abs(size.x) && Math.Abs(p.y - y) * 2 <= Math.Abs(size.y)
+						&& key.CompareTo(best) < 0) { best = key; target = go; }
 				}
-				if (target == null) output.WriteLine(command + ": no active object with a collider");
+				if (target == null) output.WriteLine(command + ": no active collider holds " + x + " " + y);
 				else MouseAt(new Vector3(x, y, 0));
 				return target;
 			}
