@@ -125,6 +125,9 @@ public class JobsCombatTests
 		string lost = run.Do("click EndTurnButton(Clone)", "wait 5.5", "click EndTurnButton(Clone)", "wait 5.5", "click EndTurnButton(Clone)", "wait 6",
 			"dump GameEndScreen(Clone)/Title");
 		Assert.Equal("You died...", Text(lost, "GameEndScreen(Clone)/Title"));
+		// No turn runs after the death: notoriety stays as it was.
+		string notoriety = "dump SorcererGameModule(Clone)/NotorietyBar/Text";
+		Assert.Equal(run.Do(notoriety), run.Do("wait 5", notoriety));
 	}
 
 	[Fact]

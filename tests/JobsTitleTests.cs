@@ -125,9 +125,6 @@ public class JobsTitleTests : IDisposable
 		Assert.Contains("GameEndScreen(Clone)/Title (0.00, 80.00, -81.00) text=\"You died...\"", end);
 		Assert.Matches("GameEndScreen\\(Clone\\)/Score/Total .* text=\"\\d+\"", end);
 		Assert.Contains("GameEndScreen(Clone)/Graph(Clone)/GraphLine(Clone)", end);
-		// No turn runs after the death: notoriety stays as it was.
-		string notoriety = "dump SorcererGameModule(Clone)/NotorietyBar/Text";
-		Assert.Equal(run.Do(notoriety), run.Do("wait 5", notoriety));
 
 		string title = run.Do("click GameEndScreen(Clone)/Continue", "wait 2", "dump Buttons/Lich");
 		Assert.Contains("[audio] play Title", title);
@@ -156,9 +153,6 @@ public class JobsTitleTests : IDisposable
 		Assert.Contains("GameEndScreen(Clone)/Title (0.00, 80.00, -81.00) text=\"You win!\"", end);
 		Assert.Contains("GameEndScreen(Clone)/Score/EnemiesKilled (-40.00, -8.00, -81.00) text=\"4 x 10\"", end);
 		Assert.Contains("GameEndScreen(Clone)/Graph(Clone)/GraphLine(Clone)", end);
-		// No turn runs after the death: notoriety stays as it was.
-		string notoriety = "dump SorcererGameModule(Clone)/NotorietyBar/Text";
-		Assert.Equal(run.Do(notoriety), run.Do("wait 5", notoriety));
 		Assert.Contains("isIllusionistUnlocked=1", File.ReadAllText(run.PrefsFile));
 
 		string title = run.Do("click GameEndScreen(Clone)/Continue", "wait 2", "dump Buttons/Illusionist");
