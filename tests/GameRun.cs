@@ -20,7 +20,7 @@ public class GameRun
 		PlayerPrefs.FilePath = PrefsFile;
 		UnityEngine.Random.seed = seed;
 		Scenes.Register();
-		Capture(new StringWriter(), () => PlayerLoop.LoadScene(scene));
+		Capture(Console.Out, () => PlayerLoop.LoadScene(scene));
 	}
 
 	/// <summary>Runs the commands (one per string, as lines of standard input) and returns the output.</summary>
