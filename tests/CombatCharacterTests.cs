@@ -75,4 +75,58 @@ public class CombatCharacterTests : GameTest
 		Assert.Equal(1, killed);
 		Assert.True(_formation.IsFinished());
 	}
+
+	[Fact]
+	public void AllyStrength_GivesItsWholeIncreaseToTheOthers_AndTakesItBackOnceWhenTheOwnerDies()
+	{
+		CombatCharacter owner = HumanEnemyCombatFactory.CreateMilitia();
+		AllyStrengthIncreasingEffect effect = new AllyStrengthIncreasingEffect(2, string.Empty, string.Empty);
+		effect.ApplyTrait(owner, null);
+		_formation.AddCharacter(owner);
+		CombatCharacter joiner = HumanEnemyCombatFactory.CreateMilitia();
+		_formation.AddCharacter(joiner);
+		Assert.Equal(4, _barbarian.Strength);
+		Assert.Equal(3, joiner.Strength);
+		Assert.Equal(1, owner.Strength);
+
+		owner.Damage(5);
+		CombatCharacter late = HumanEnemyCombatFactory.CreateMilitia();
+		_formation.AddCharacter(late);
+		effect.RemoveTrait(owner, null);
+		Assert.Equal(2, _barbarian.Strength);
+		Assert.Equal(1, joiner.Strength);
+		Assert.Equal(1, late.Strength);
+	}
+
+	[Fact]
+	public void AllyStrength_RemovedOrOwnerMoved_LeavesTheFormationItLeftAsBefore()
+	{
+		CombatCharacter loner = HumanEnemyCombatFactory.CreateMilitia();
+		AllyStrengthIncreasingEffect unused = new AllyStrengthIncreasingEffect(2, string.Empty, string.Empty);
+		unused.ApplyTrait(loner, null);
+		unused.RemoveTrait(loner, null);
+
+		CombatCharacter owner = HumanEnemyCombatFactory.CreateMilitia();
+		AllyStrengthIncreasingEffect effect = new AllyStrengthIncreasingEffect(2, string.Empty, string.Empty);
+		effect.ApplyTrait(owner, null);
+		_formation.AddCharacter(owner);
+		effect.RemoveTrait(owner, null);
+		CombatCharacter joiner = HumanEnemyCombatFactory.CreateMilitia();
+		_formation.AddCharacter(joiner);
+		Assert.Equal(2, _barbarian.Strength);
+		Assert.Equal(1, joiner.Strength);
+
+		// The owner moves to another formation: the bonus goes with it.
+		new AllyStrengthIncreasingEffect(2, string.Empty, string.Empty).ApplyTrait(owner, null);
+		Assert.Equal(4, _barbarian.Strength);
+		CombatFormation other = new CombatFormation();
+		CombatCharacter ally = HumanEnemyCombatFactory.CreateMilitia();
+		other.AddCharacter(ally);
+		other.AddCharacter(owner);
+		CombatCharacter newcomer = HumanEnemyCombatFactory.CreateMilitia();
+		_formation.AddCharacter(newcomer);
+		Assert.Equal(2, _barbarian.Strength);
+		Assert.Equal(1, newcomer.Strength);
+		Assert.Equal(3, ally.Strength);
+	}
 }
