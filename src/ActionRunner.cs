@@ -64,6 +64,12 @@ public class ActionRunner
         // The counter is set before any preparation starts. A helper that finishes synchronously
         // therefore decrements a full count and cannot fire the callback early.
         _actionPreparationsWaitingOn = _defenderActionHelpers.Count + _attackerActionHelpers.Count;
+        // With no actions at all no preparation reports back, so preparing is finished at once.
+        if (_actionPreparationsWaitingOn == 0)
+        {
+            FinishedPreparingActions();
+            return;
+        }
 
         PrepareSpecificActionsForExecution(_attackerActionHelpers);
 
@@ -85,7 +91,6 @@ public class ActionRunner
     {
         _actionPreparationsWaitingOn--;
 
-        // With no actions at all this is never reached, and the preparing callback never fires.
         if(_actionPreparationsWaitingOn <= 0)
         {
             FinishedPreparingActions();

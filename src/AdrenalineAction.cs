@@ -10,6 +10,7 @@ public class AdrenalineAction : AnimatedCombatAction
     List<CombatCharacter> _enemies;
     PerformActionCallback _callback;
     CombatCharacter _owner;
+    int _actionsWaitingOn;
 
 	public AdrenalineAction(ITargetPicker targetPicker, ITargetedCombatAnimation combatAnimation, IActionPurchaser actionPurchaser, 
         CombatCharacter owner, bool isRanged, bool isFirstStrike, string name, string description) : 
@@ -35,26 +36,33 @@ public class AdrenalineAction : AnimatedCombatAction
     protected override void PerformAction(PerformActionCallback callback)
     {
         _callback = callback;
+        // The rally completes once, after every target's extra action has finished, or at once
+        // when no target is left.
+        _actionsWaitingOn = Targets.Count;
+        if (_actionsWaitingOn == 0)
+        {
+            _callback();
+            return;
+        }
 
         foreach (CombatCharacter target in Targets)
         {
-            // With several targets, each finished nested action calls _callback. The rally's
-            // completion can therefore fire once per target, and it never fires when Targets is
-            // empty.
             target.BeginPickingAction(_allies, _enemies, EarlyActionPrepared);
         }
     }
 
     private void EarlyActionPrepared(ICombatAction action, CombatCharacter actionOwner)
     {
-        // The nested action is executed straight away without waiting for its preparation
-        // callback. This relies on that preparation finishing synchronously.
-        action.PrepareForExecute(_allies, _enemies, () => { });
-        action.Execute(_allies, _enemies, ActionFinishedExecuting);
+        // The nested action runs once its preparation (target picking) has finished.
+        action.PrepareForExecute(_allies, _enemies, () => action.Execute(_allies, _enemies, ActionFinishedExecuting));
     }
 
     private void ActionFinishedExecuting()
     {
-        _callback();
+        _actionsWaitingOn--;
+        if (_actionsWaitingOn == 0)
+        {
+            _callback();
+        }
     }
 }

@@ -356,8 +356,7 @@ public class AllyFactory
 
     public static CombatCharacter CreateApprentice23 ()
     {
-        // The display name passed here is "Apprentice22", the same as the previous factory method.
-        CombatCharacter apprentice = new CombatCharacter (5, 3, new RandomActionPicker (), null, true, "Apprentice22");
+        CombatCharacter apprentice = new CombatCharacter (5, 3, new RandomActionPicker (), null, true, "Apprentice23");
         
         DamageTargetsAction apprenticeAction = CreateApprentice23Action(apprentice);
         apprentice.AddAction(apprenticeAction);

@@ -26,42 +26,43 @@ public class AllyStrengthIncreasingEffect : Artifact
 
     private void AddedToFormation(CombatFormation formation)
     {
+        // Moving to another formation first takes the bonus back from the one left.
+        OwnerDied();
         _currentFormation = formation;
         _currentFormation.CharacterAddedToFormationEvent += NewCharacterAdded;
         foreach(CombatCharacter c in _currentFormation.Characters)
         {
             if (c == _owner) { continue; }
-            // Existing allies gain 1 here, while later arrivals and the reversal on death use
-            // _strengthIncrease. The amounts match only when _strengthIncrease is 1.
-            c.Strength++;
+            c.Strength += _strengthIncrease;
         }
     }
 
     private void NewCharacterAdded(CombatCharacter added)
     {
+        // The formation also announces the owner itself joining it.
+        if (added == _owner) { return; }
         added.Strength += _strengthIncrease;
     }
 
     private void OwnerDied()
     {
-        // Does nothing if the owner never joined a formation.
+        // Does nothing if the owner never joined a formation or has already left it.
         if (_currentFormation == null || _currentFormation.Characters == null) { return; }
+        _currentFormation.CharacterAddedToFormationEvent -= NewCharacterAdded;
         foreach(CombatCharacter c in _currentFormation.Characters)
         {
             if (c == _owner) { continue; }
             c.Strength -= _strengthIncrease;
         }
+        _currentFormation = null;
     }
 
     public override void RemoveTrait(CombatCharacter combatCharacter, MapCharacter mapCharacter)
     {
         _owner.AddedToFormationEvent -= AddedToFormation;
         _owner.DiedEvent -= OwnerDied;
-        foreach(CombatCharacter c in _currentFormation.Characters)
-        {
-            if (c == _owner) { continue; }
-            c.Strength--;
-        }
+        // Takes the bonus back as the owner's death does, once and only while it is still given.
+        OwnerDied();
     }
 
 }

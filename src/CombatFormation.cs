@@ -132,8 +132,8 @@ public class CombatFormation
     {
         _hasReinforced = false;
         _combatModule = module;
-        // Subscribes to a static event. Entering combat again adds a second subscription, and
-        // nothing shown removes the first one.
+        // Subscribes to a static event until FinishedCombat, so only this combat's turn ends
+        // reach the formation.
         CombatModule.CombatTurnEndEvent += CombatTurnEnded;
         _isAttacker = isAttacker;
         _opponents = opponents;
@@ -149,8 +149,7 @@ public class CombatFormation
     }
 
     /// <summary>
-    /// The list is not cleared afterwards. If the flag is reset by another
-    /// AddReinforcementCharacter, every earlier reinforcement is added to the module again.
+    /// The list is emptied afterwards, so a later reinforcement brings in only itself.
     /// </summary>
     void Reinforce()
     {
@@ -158,12 +157,14 @@ public class CombatFormation
         {
             AddCharacterToCombat(character);
         }
+        _reinforcements.Clear();
 
         _hasReinforced = true;
     }
 
     public void FinishedCombat()
     {
+        CombatModule.CombatTurnEndEvent -= CombatTurnEnded;
         CombatEndedEvent();
     }
 

@@ -75,7 +75,7 @@ public class MagicEnemyFactory {
 		ITargetFilter targetFilter = new EnemyTargetFilter(new ITargetFilterRule[] { new TargetFilterBackRowRule() });
 		// Burns mana from the player's mana system through _manaSystem, so this null until
 		// RegisterManaSystem has run.
-		ICombatAction rangedAttackAction = new BurnManaAction(floatingEye.Strength, new RandomSingleTargetPicker(CombatFactory.CreateBasicEnemyFrontRowTargetFilter()), combatAnimation,
+		ICombatAction rangedAttackAction = new BurnManaAction(floatingEye.Strength, new RandomSingleTargetPicker(targetFilter), combatAnimation,
 		                                                      new NoCostActionPurchaser(), floatingEye, _manaSystem, 1, string.Empty, string.Empty);
 		
 		floatingEye.AddAction(rangedAttackAction);
