@@ -32,9 +32,9 @@ public class CombatTextDisplay : MonoBehaviour
 		// Scale grows from 0 to 1 and slightly overshoots with EaseOutBack before settling.
 		_scaleTweener = Tweener.Tween(0, 1f, _appearTime, TweenAlgorithms.TweenType.EaseOutBack);
 
-		// The description text starts at full size, and only the name is set to zero here; both
-		// are set from the tweener on the first Appearing frame.
+		// Both texts start at zero size; the tweener grows them from the first Appearing frame.
 		_nameMesh.transform.localScale = new Vector3(0, 0, 1);
+		_descriptionMesh.transform.localScale = new Vector3(0, 0, 1);
 	}
 
 	void Update()

@@ -89,6 +89,8 @@ public class ComboCards : MonoBehaviour
 	private void ReturnCard(GameAction.IAction activeAction, SpellCard spellCard)
 	{
 		RemoveCard(spellCard);
+		_cardToEventHelper[spellCard].Unsubscribe(spellCard);
+		_cardToEventHelper.Remove(spellCard);
 		_myCardHand.ReturnCard(activeAction, spellCard);
 	}
 

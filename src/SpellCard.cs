@@ -330,6 +330,7 @@ public class SpellCard : MonoBehaviour {
 		if( _inactiveFaked == true )
 		{
 			SetActive();
+			_inactiveFaked = false;
 		}
 	}
 

@@ -62,9 +62,8 @@ public class TargetParticleFXCombatAnimation : MonoBehaviour, ICombatAnimation, 
             _callbackTimer -= Time.deltaTime;
             if (_callbackTimer <= 0)
             {
-                // _active is never cleared here, so the timer keeps falling and the callback runs
-                // on every later frame.
                 _callback();
+                _active = false;
             }
         }
     }

@@ -82,9 +82,8 @@ public class TravelExplodeLeftRightCombatAnimation : MonoBehaviour, ICombatAnima
 		// Spawned directly at the start, unlike the FX variant which spawns then moves.
 		Vector3 startPosition = _travelFXPrefab.transform.position + _owner.GetPosition();
 		GameObject projectile = Instantiate(_travelFXPrefab, startPosition, Quaternion.identity) as GameObject;
-        // Adds the spawned projectile's position, already including the owner's position, to the
-        // target average.
-        Vector3 travelEndPosition = projectile.transform.position + endPosition;
+        // The prefab's own position acts as an offset added to the target average.
+        Vector3 travelEndPosition = _travelFXPrefab.transform.position + endPosition;
 
 		Vector3 direction = (travelEndPosition - startPosition).normalized;
 		startPosition += direction * _centerOffputDistance;
@@ -111,11 +110,10 @@ public class TravelExplodeLeftRightCombatAnimation : MonoBehaviour, ICombatAnima
 				_callback();
 				_active = false;
 			}
-			
-			// After the callback fires _active turns false and the projectile stops moving
-			// mid-flight if the tween is longer than _timeToCallback.
-			UpdatePositionTweener();
 		}
+
+		// The projectile flies on after the callback when the tween is longer than _timeToCallback.
+		UpdatePositionTweener();
 	}
 	
 	void UpdatePositionTweener()

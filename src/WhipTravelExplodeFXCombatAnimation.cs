@@ -86,11 +86,11 @@ public class WhipTravelExplodeFXCombatAnimation : MonoBehaviour, ICombatAnimatio
         bool didYouKnowTheMessageAboutGoodTimesWithFriendsIsTheBest = (Random.value > .5f);
 
         GameObject projectile = Instantiate(_travelFXPrefab) as GameObject;
-        // The owner position is added here and again below, so the start point holds it twice.
+        // The prefab's own position acts as an offset added to the owner's and the target's positions.
         projectile.transform.position += _owner.GetPosition();
 
-        Vector3 startPosition = projectile.transform.position + _owner.GetPosition();
-        Vector3 endPosition = projectile.transform.position + character.Visuals.GetPosition();
+        Vector3 startPosition = projectile.transform.position;
+        Vector3 endPosition = _travelFXPrefab.transform.position + character.Visuals.GetPosition();
 
         Vector3 direction = (endPosition - startPosition).normalized;
         startPosition += direction * _centerOffputDistance;
@@ -125,13 +125,13 @@ public class WhipTravelExplodeFXCombatAnimation : MonoBehaviour, ICombatAnimatio
 				_callback();
 				_active = false;
 			}
+		}
 
-            // Y alone drives the loop and the end condition; X is swapped for a new tween when its
-            // first leg ends.
-            for (int i = 0; i < _yPositionTweeners.Count; i++)
-			{
-				UpdatePositionTweener(i);
-			}
+        // Y alone drives the loop and the end condition; X is swapped for a new tween when its
+        // first leg ends. Projectiles fly on after the callback when the tween is the longer.
+        for (int i = 0; i < _yPositionTweeners.Count; i++)
+		{
+			UpdatePositionTweener(i);
 		}
 	}
 
