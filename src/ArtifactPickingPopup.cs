@@ -86,10 +86,15 @@ public class ArtifactPickingPopup : MonoBehaviour, IArtifactPicker
 
     /// <summary>
     /// The callback fires before the slide-out starts. The visuals are destroyed only once the
-    /// slide-out ends (see Update), so they stay visible while the pop-up leaves.
+    /// slide-out ends (see Update), so they stay visible while the pop-up leaves; a click on them
+    /// then is ignored, so only the first pick counts.
     /// </summary>
     private void ArtifactSelected(IArtifact artifact)
     {
+        if(_waitingToClear)
+        {
+            return;
+        }
         _artifactPickedCallback(artifact);
         _positionTweener = Tweener.Tween(_activePosition, _offscreenPosition, 0.5f, TweenAlgorithms.TweenType.EaseInBack);
         Camera.main.GetComponentInChildren<BoxCollider>().enabled = false;

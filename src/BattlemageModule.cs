@@ -68,7 +68,7 @@ public class BattlemageModule : ISorcererSubModule {
         IArtifact bloodForPower = SorcererArtifactFactory.CreateBloodForPower(manaSystem);
         // The artifact is granted straight away, not offered at level-up, and the UI is told it
         // was picked.
-        levelupSystem.CheatAddArtifact(SorcererArtifactFactory.CreateBloodForPower(manaSystem));
+        levelupSystem.CheatAddArtifact(bloodForPower);
         uiManager.ArtifactPicked(bloodForPower);
     }
 }

@@ -20,8 +20,9 @@ public class ConditionalLocationEventSpawner : IEventSpawning {
     public void SpawnEvent(EventSpawningSpace.EventFinishedDelegate callback)
     {
         _callback = callback;
-        // When the location is closed no event is created and the callback is never called.
-        if (_locationStatus.IsLocationOpen()) {
+        // When the location is closed no event is created and the callback is never called; with
+        // no location the event always spawns.
+        if (_locationStatus == null || _locationStatus.IsLocationOpen()) {
             GetEventData().CreateEvent(_locationStatus, EventFinished);
         }
     }

@@ -731,7 +731,9 @@ public class EventRandomReward : IReward
 	
     public bool CanAfford()
     {
-		return true;
+		return _rewards.Exists(delegate(IReward reward) {
+			return reward.CanAfford();
+		});
     }
 	
     /// <summary>
@@ -747,10 +749,16 @@ public class EventRandomReward : IReward
 
 	public void Reward(RewardSpace.RewardFinishedCallback callback)
 	{
-        // Affordability is re-checked at reward time, not when the choice was offered.
+        // Affordability is re-checked at reward time, not when the choice was offered; when an
+        // earlier reward of the choice left none affordable, nothing is given.
         List<IReward> affordableRewards = _rewards.FindAll(delegate(IReward reward) {
             return reward.CanAfford();
         });
+		if (affordableRewards.Count == 0)
+		{
+			callback();
+			return;
+		}
 
 		// The integer overload excludes the upper bound, so each affordable reward is equally
 		// likely.

@@ -43,10 +43,11 @@ public class IncreaseManaGenerationEffect : Artifact
 
     /// <summary>
     /// These handlers stay subscribed only until the next mana change of any element, which removes
-    /// all three.
+    /// all three. A soul consumed while they wait does not subscribe them a second time.
     /// </summary>
     private void SoulConsumed()
     {
+        EndEvents();
         _manaSystem.FireManaChangedEvent += FireManaChanged;
         _manaSystem.EarthManaChangedEvent += EarthManaChanged;
         _manaSystem.WaterManaChangedEvent += WaterManaChanged;

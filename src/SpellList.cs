@@ -109,7 +109,8 @@ public class SpellList
     }
 
     /// <summary>
-    /// Fisher-Yates shuffle. Random.value can return 1, and then other equals size + 1.
+    /// Fisher-Yates shuffle. Random.value can return 1, which would give size + 1, so other is
+    /// held at size.
     /// </summary>
     static void Shuffle( ref List<IAction> list )
     {
@@ -117,7 +118,7 @@ public class SpellList
         while (size > 1)
         {
             size--;
-            var other = (int) (UnityEngine.Random.value * (size + 1));
+            var other = Mathf.Min( (int) (UnityEngine.Random.value * (size + 1)), size );
             var value = list[other];
             list[other] = list[size];
             list[size] = value;

@@ -14,12 +14,7 @@ public class EventChoiceTests : GameTest
 	/// </summary>
 	void ShowEvent(params RewardData[][] choices)
 	{
-		GameObject camera = new GameObject("Main Camera");
-		camera.AddComponent<Camera>();
-		GameObject blocker = new GameObject("ClickBlocker");
-		blocker.transform.parent = camera.transform;
-		blocker.AddComponent<BoxCollider>();
-
+		CreateMainCamera();
 		EventData data = new GameObject("Event").AddComponent<EventData>();
 		data._eventName = "Test";
 		data._actionChoosers = System.Array.ConvertAll(choices, rewards => new ActionChooser
@@ -28,6 +23,15 @@ public class EventChoiceTests : GameTest
 		});
 		data.CreateEvent(null, () => _finished++);
 		PlayerLoop.Frame();
+	}
+
+	static void CreateMainCamera()
+	{
+		GameObject camera = new GameObject("Main Camera");
+		camera.AddComponent<Camera>();
+		GameObject blocker = new GameObject("ClickBlocker");
+		blocker.transform.parent = camera.transform;
+		blocker.AddComponent<BoxCollider>();
 	}
 
 	static RewardData Gold(int amount)
@@ -79,5 +83,39 @@ public class EventChoiceTests : GameTest
 		Assert.Equal(1, _finished);
 		PlayerLoop.Wait(1);
 		Assert.True(GameObject.Find("EventVisuals(Clone)") == null, "the event stays open");
+	}
+
+	[Fact]
+	public void SpawnerWithoutALocation_ShowsItsEvent()
+	{
+		CreateMainCamera();
+		// A story action not yet activated, made without registering it with the game's locations.
+		StoryActionLocationChanger action = (StoryActionLocationChanger)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(StoryActionLocationChanger));
+		new ConditionalLocationEventSpawner("Psychosis2", action).SpawnEvent(() => _finished++);
+		PlayerLoop.Frame();
+		Assert.Equal("The Stranger", GameObject.Find("EventVisuals(Clone)/Title").GetComponent<TextMesh>().text);
+	}
+
+	[Fact]
+	public void ArtifactPopup_TakesOnlyTheFirstPick_ClicksWhileItSlidesOutAreIgnored()
+	{
+		CreateMainCamera();
+		System.Collections.Generic.List<IArtifact> picked = new System.Collections.Generic.List<IArtifact>();
+		System.Collections.Generic.List<IArtifact> offer = new System.Collections.Generic.List<IArtifact>
+		{
+			SorcererArtifactFactory.CreatePrepared(), SorcererArtifactFactory.CreateBloodPact(), SorcererArtifactFactory.CreateChaliceOfUndeath()
+		};
+		// The scene's anchor that the artifacts' mouse-over descriptions hang from.
+		new GameObject("DescriptionAnchor");
+		UIFactory.CreateArtifactPicker().PickArtifact(offer, picked.Add);
+		PlayerLoop.Wait(1);
+
+		foreach (string slot in new[] { "Slot0/SpectralHound", "Slot1/BloodPact", "Slot0/SpectralHound" })
+		{
+			PlayerLoop.Execute("click ArtifactPickingPopup(Clone)/" + slot + "(Clone)", TextWriter.Null);
+		}
+		PlayerLoop.Wait(1);
+		Assert.Equal(new[] { offer[0] }, picked);
+		Assert.True(GameObject.Find("ArtifactPickingPopup(Clone)/Slot0/SpectralHound(Clone)") == null, "the offer stays after the pick");
 	}
 }

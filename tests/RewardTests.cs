@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 using Type = RewardData.RewardType;
 
@@ -165,5 +166,61 @@ public class RewardTests : GameTest
 		}
 		Assert.Equal(0, _mana.FireMana);
 		Assert.Equal(10, _mana.WaterMana);
+	}
+
+	[Fact]
+	public void RandomReward_WithNothingAffordable_CannotBeChosen_AndGivesNothingWhenAnEarlierRewardPaidItAway()
+	{
+		_influence.ModifyGold(10);
+		RewardData random = new RewardData { _type = Type.Random, _rewards = new[] { new RewardData { _type = Type.Gold, _amount = -10 } } };
+		Assert.False(new RewardData { _type = Type.Random, _rewards = new[] { new RewardData { _type = Type.Gold, _amount = -20 } } }.CreateRewardObject().CanAfford());
+
+		// A choice paying 10 gold, then a random loss of 10 gold: both affordable when offered.
+		IReward cost = Make(Type.Gold, -10);
+		IReward gift = random.CreateRewardObject();
+		Assert.True(cost.CanAfford() && gift.CanAfford());
+		Give(cost);
+		Give(gift);
+		Assert.Equal(0, _influence.Gold);
+	}
+
+	/// <summary>The soul button of the soul eater, pressed by the test.</summary>
+	class SoulButton : ISoulEaterVisuals
+	{
+		public SoulEaterVisualSpace.GenerateManaHitDelegate Press;
+
+		public void UpdateSoulQuantity(int souls, int manaGenerated) { }
+
+		public void Init(SoulEaterVisualSpace.GenerateManaHitDelegate buttonCallback, SoulEaterVisualSpace.CanUseDelegate canUseCallback, SoulManagementSheet soulManagementSheet)
+		{
+			Press = buttonCallback;
+		}
+	}
+
+	/// <summary>Rolls the last choice every time: the Illusionist's shadow mana among the mana types.</summary>
+	class LastChoice : IRandomAdapter
+	{
+		public int Range(int start, int end) { return end - 1; }
+		public float Range(float start, float end) { return end; }
+		public float Value() { return 1; }
+	}
+
+	[Fact]
+	public void AffinityArtifact_SoulsThatGaveShadowMana_GiveTheBonusOnlyOnceAtTheNextFireGain()
+	{
+		ShadowManaFactory.AddShadowManaToGame();
+		SoulButton button = new SoulButton();
+		SoulEater soulEater = new SoulEater(2, null, _sorcerer, button, _mana, null);
+		SorcererArtifactFactory.CreateFireAffinity(_mana, soulEater).ApplyTrait(_sorcerer, null);
+
+		DecisionMaker.SetRandom(new LastChoice());
+		button.Press(Vector3.zero);
+		button.Press(Vector3.zero);
+		DecisionMaker.SetRandom(new UnityRandom());
+		Assert.Equal(0, _mana.FireMana);
+
+		// One fire mana and one more from the talisman.
+		_mana.AddFireMana(1);
+		Assert.Equal(2, _mana.FireMana);
 	}
 }
