@@ -8,8 +8,9 @@ public class DescriptionBox : MonoBehaviour {
 
 	void Start()
 	{
-		// Placeholder text, replaced when Description is set.
-		Description = "Sample description because\nthis hasn't been filled in yet. Please fill\nit in with something better.";
+		// Placeholder text, only when no Description was set before the first frame.
+		if (Description == null)
+			Description = "Sample description because\nthis hasn't been filled in yet. Please fill\nit in with something better.";
 	}
 
 	void OnGUI()

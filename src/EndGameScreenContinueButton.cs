@@ -6,6 +6,7 @@ public class EndGameScreenContinueButton : MonoBehaviour
     public GameObject _endScreenGO;
     private Color _enabled;
     private Color _mouseover;
+    private bool _clicked;
 
     private void Awake()
     {
@@ -30,6 +31,12 @@ public class EndGameScreenContinueButton : MonoBehaviour
 
     private void OnMouseDown()
     {
+        // Only the first click fades and schedules the load; later clicks during the fade do nothing.
+        if (_clicked)
+        {
+            return;
+        }
+        _clicked = true;
         SFXAudioManager.Instance.PlayClick();
         _background.renderer.material.color = _enabled;
         // This expects an object at "UICamera/Black"; if it is absent, Find returns null and

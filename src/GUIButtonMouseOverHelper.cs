@@ -62,8 +62,10 @@ public class GUIButtonMouseOverHelper : MonoBehaviour
 
                 if (TurnOnDescription(buttonInfo._buttonName))
                 {
-                    // The rectangle is remembered only if a description prefab was found; OnGUI
-                    // uses it to detect when the mouse leaves.
+                    // The hover and the rectangle are remembered only if a description prefab was
+                    // found; OnGUI uses them to detect when the mouse leaves.
+                    _mouseOver = true;
+                    _mouseOverButtonName = buttonInfo._buttonName;
                     _currentRect = buttonInfo._buttonRect;
                     _usesRect = true;
                 }
@@ -76,11 +78,14 @@ public class GUIButtonMouseOverHelper : MonoBehaviour
     public bool TurnOnDescription(string descriptionName)
     {
         // The prefab is loaded from "Descriptions/Description" plus the name. For example, "Fire"
-        // loads "Descriptions/DescriptionFire". A missing prefab makes this return false.
+        // loads "Descriptions/DescriptionFire". A missing prefab makes this return false. A copy set
+        // up for display is shown, and it is destroyed when the mouse leaves.
         GameObject descriptionPrefab = Resources.Load("Descriptions/Description" + descriptionName) as GameObject;
         if (descriptionPrefab != null)
         {
-            ShowDescription(descriptionPrefab.GetComponent<DescriptionDetails>());
+            DescriptionDetails details = DescriptionManager.GetDescription(descriptionName);
+            _mouseOverDescription = details.gameObject;
+            ShowDescription(details);
             return true;
         }
         return false;

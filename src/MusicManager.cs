@@ -57,10 +57,10 @@ public class MusicManager : MonoBehaviour {
 
 	public void PlayInGameMusic() {
 		_fadingOut = false;
-		// Swaps each slot with any random slot; order varies each pass through the playlist.
+		// Swaps each slot with a random slot at or after it, so every order is equally likely; order varies each pass through the playlist.
 		_shuffledMusic = new List<MusicDetails>(_inGameMusic);
 		for(int index = 0; index < _shuffledMusic.Count; ++index) {
-			int swapIndex = Random.Range(0, _shuffledMusic.Count);
+			int swapIndex = Random.Range(index, _shuffledMusic.Count);
 			MusicDetails temp = _shuffledMusic[swapIndex];
 			_shuffledMusic[swapIndex] = _shuffledMusic[index];
 			_shuffledMusic[index] = temp;

@@ -67,4 +67,9 @@ public class PopupMessage : MonoBehaviour {
         _fadeTweener.Update();
         _textMesh.renderer.material.color = _fadeTweener.GetValue();
     }
+
+    // The material copy made in Init is not freed with the GameObject, so it is destroyed here.
+    void OnDestroy() {
+        Destroy(_textMesh.renderer.material);
+    }
 }

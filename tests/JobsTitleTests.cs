@@ -126,7 +126,11 @@ public class JobsTitleTests : IDisposable
 		Assert.Matches("GameEndScreen\\(Clone\\)/Score/Total .* text=\"\\d+\"", end);
 		Assert.Contains("GameEndScreen(Clone)/Graph(Clone)/GraphLine(Clone)", end);
 
-		string title = run.Do("click GameEndScreen(Clone)/Continue", "wait 2", "dump Buttons/Lich");
+		// A second click during the one-second fade changes nothing: the screen is black when the title loads.
+		string fade = run.Do("click GameEndScreen(Clone)/Continue", "wait 0.5", "click GameEndScreen(Clone)/Continue", "wait 0.4", "dump UICamera/Black");
+		Assert.Single(Regex.Matches(fade, "play Click"));
+		Assert.Matches(@"UICamera/Black .* color=\(0\.00, 0\.00, 0\.00, 0\.9\d\)", fade);
+		string title = run.Do("wait 2", "dump Buttons/Lich");
 		Assert.Contains("[audio] play Title", title);
 		Assert.Contains("Buttons/Lich (0.00, 780.00, -100.00)", title);
 	}
