@@ -70,6 +70,8 @@ public abstract class Building
     /// </summary>
     private void ConsumeGoods()
     {
+        // One good short keeps the building shut down, whatever the other goods have.
+        bool isShort = false;
         foreach (Building.GoodsManagementData goodsManagementData in this._consumeData)
         {
             // A stopped building adds no new demand. It retries the unpaid whole amount and starts
@@ -82,12 +84,15 @@ public abstract class Building
             {
                 this._goodsManager.ConsumeGood(goodsManagementData._good, num);
                 goodsManagementData._currentTotal -= (float)num;
-                if (!this._isRunning)
-                    this.Startup();
             }
             else
+            {
+                isShort = true;
                 this.Shutdown();
+            }
         }
+        if (!isShort && !this._isRunning)
+            this.Startup();
     }
 
     protected virtual void Shutdown()

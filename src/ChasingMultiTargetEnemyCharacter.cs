@@ -34,9 +34,9 @@ public class ChasingMultiTargetEnemyCharacter : MapCharacter
             }
             else
             {
-                // Straight-line distance on the grid picks the target. First() is safe because the
-                // list is non-empty here.
-                this._target = targets.OrderByDescending<MapCharacter, float>((Func<MapCharacter, float>)(c => (c.GraphPosition - this.GraphPosition).magnitude)).First<MapCharacter>();
+                // The nearest by straight-line distance on the grid is the target. First() is safe
+                // because the list is non-empty here.
+                this._target = targets.OrderBy<MapCharacter, float>((Func<MapCharacter, float>)(c => (c.GraphPosition - this.GraphPosition).magnitude)).First<MapCharacter>();
                 this._path = this._pathfinder.SearchForPathOnGroundWithBeaches(this.GraphPosition, this._target.GraphPosition);
                 if (this._path.Count == 0)
                 {

@@ -65,7 +65,7 @@ public class EnemyUnitSpawnManager
 
     /// <summary>
     /// Sorts by distance, drops locations closer than kTooCloseToSpawnRange, then picks one of the
-    /// first three survivors. Fewer than three survivors can index past the end of the list.
+    /// first three survivors, or of all of them when fewer remain.
     /// </summary>
     public static LocationStatus GetRandomSpawningLocation()
     {
@@ -73,7 +73,7 @@ public class EnemyUnitSpawnManager
         sortedList.Sort(CompareLocationsClosenessToPlayer);
         sortedList.RemoveAll(IsLocationTooClose);
 
-        return sortedList[Random.Range(0, 3)];
+        return sortedList[Random.Range(0, Mathf.Min(3, sortedList.Count))];
     }
 
     /// <summary>

@@ -54,8 +54,8 @@ public class GoldCostBuilding : IBuilding
 
 	#region Events
 
-	private event BuildingSpace.BuildingBuiltDelegate BuildingBeganBuildingEvent;
-	private event BuildingSpace.BuildingBuiltDelegate BuildingFinishedBuildingEvent;
+	private event BuildingSpace.BuildingBuiltDelegate BuildingBeganBuildingEvent = delegate { };
+	private event BuildingSpace.BuildingBuiltDelegate BuildingFinishedBuildingEvent = delegate { };
 
 	#endregion
 

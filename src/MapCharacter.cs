@@ -111,6 +111,8 @@ public class MapCharacter : TurnBasedObject
             gridBoxAtGridPosition1.Leave();
         if (gridBoxAtGridPosition2 != null)
             gridBoxAtGridPosition2.AttemptToEnter(this, canEndTurn);
+        if (this.Visuals == null)
+            return;
         // Hidden on tiles that are not active, so units out of the player's sight stay invisible.
         if (this._worldMap.IsTileActive((int)toPosition.x, (int)toPosition.y))
             this.Visuals.Show();

@@ -203,6 +203,12 @@ public class MapData
 		{
 			Vector2 currentPosition = positionStack.Pop();
 			
+			// A position can be pushed again before it is popped, from two neighbours, so repeats
+			// are skipped here.
+			if (bodyOfWater.Contains(currentPosition))
+			{
+				continue;
+			}
 			bodyOfWater.Add(currentPosition);
 
 			AttemptToAddPositionToStack(currentPosition + new Vector2( 1, 0), positionStack, bodyOfWater, _worldMap.IsWater);

@@ -6,6 +6,7 @@ public class MultiTurnWorldSpellAnimation : MonoBehaviour, IWorldSpellAnimation 
 	private class AnimationInstance {
 		private int _turns;
 		private GameObject _spawnedObject;
+		private PlayerCharacter _pc;
 
 		public AnimationInstance(GameObject spawnedObject)
 		{
@@ -14,8 +15,8 @@ public class MultiTurnWorldSpellAnimation : MonoBehaviour, IWorldSpellAnimation 
 
 		public void SetupTurnCountdown(PlayerCharacter pc, int duration) {
 			_turns = duration;
-			// The instance stays subscribed to TurnEndEvent after finishing; later turns keep
-			// decrementing below zero.
+			// The instance leaves TurnEndEvent once finished.
+			_pc = pc;
 			pc.TurnEndEvent += TurnEnd;
 		}
 
@@ -23,6 +24,7 @@ public class MultiTurnWorldSpellAnimation : MonoBehaviour, IWorldSpellAnimation 
 			_turns--;
 			if (_turns <= 0) {
 				Destroy(_spawnedObject);
+				_pc.TurnEndEvent -= TurnEnd;
 			}
 		}
 

@@ -78,7 +78,10 @@ public class PlayerCharacter : MapCharacter
         // The first entry is the current tile.
         this._path.RemoveAt(0);
         if (this._path.Count == 0)
+        {
+            Grid.ContinuePathUpdating();
             return;
+        }
         this.UpdatePath();
     }
 
@@ -100,9 +103,12 @@ public class PlayerCharacter : MapCharacter
 
     private void UpdatePath()
     {
+        this._waiting = false;
+        // Combat, an event or a spawn may have cleared the path while the step waited.
+        if (this._path.Count == 0)
+            return;
         Vector2 newPosition = this._path[0];
         this._path.RemoveAt(0);
-        this._waiting = false;
         this.Move(newPosition);
         if (this._path.Count != 0)
             return;

@@ -90,9 +90,9 @@ public class RandomEncounterGenerator {
         // Loop until the remaining cost is at most 33% of the total cost
         List<EnemyPurchaseDetails> randomEncounter = new List<EnemyPurchaseDetails>();
         int cost = totalCost;
-        // Retries until at least 67% of the budget is spent. Example: total 30 needs remaining
-        // cost 9 or less.
-        while (cost > (0.33f * totalCost)) {
+        // Retries until at least 67% of the budget is spent, while a pass can still buy. Example:
+        // total 30 needs remaining cost 9 or less.
+        while (cost > (0.33f * totalCost) && purchaseDetails.Count > 0 && randomEncounter.Count < maxArmySize) {
             // Each retry restarts the budget but keeps earlier picks and usage counts, so
             // randomEncounter is not cleared between passes.
             cost = totalCost;

@@ -103,7 +103,12 @@ public class WorldEncounterCreator {
 	private void PlaceCapitalCityLocation()
 	{
 		// The capital takes the Extreme candidate farthest from the player's start: Insane is only the map's edge (see GetDifficultyByPosition), which is beach.
-		List<LocationPlacementData> capitalData = _locationPlacementDataByDifficulty[(int) CombatEncounterData.EncounterDifficulty.Extreme];
+		// Without Extreme candidates it takes the farthest band that has some.
+		int band = (int) CombatEncounterData.EncounterDifficulty.Extreme;
+		while (band > 0 && _locationPlacementDataByDifficulty[band].Count == 0) {
+			band--;
+		}
+		List<LocationPlacementData> capitalData = _locationPlacementDataByDifficulty[band];
 		LocationPlacementData farthestData = GetDataFarthestFromPlayer (capitalData);
 		capitalData.Remove (farthestData);
 		
