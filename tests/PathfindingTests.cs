@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -8,6 +9,12 @@ public class PathfindingTests : GameTest
 	/// A map given to the game as data: rows[y][x] is '.' grass, '~' ocean or '=' a road on grass.
 	/// </summary>
 	static WorldMap Map(params string[] rows)
+	{
+		return Map(false, rows);
+	}
+
+	/// <summary>With art, the map's tiles are made (all in fog) and the grid is laid over it, as in the Game scene.</summary>
+	internal static WorldMap Map(bool art, params string[] rows)
 	{
 		int width = rows[0].Length, height = rows.Length;
 		BaseType[,] bases = new BaseType[width, height];
@@ -21,9 +28,47 @@ public class PathfindingTests : GameTest
 			}
 		}
 		WorldMap map = new WorldMap();
-		map.Init(null, width, height);
+		TileManager tiles = null;
+		if (art)
+		{
+			TileCreator creator = new GameObject("TileCreator").AddComponent<TileCreator>();
+			creator._tilePrefab = Resources.Load("Prefabs/Tile") as GameObject;
+			creator._groundTextures = Array.ConvertAll(Enum.GetNames(typeof(TileCreator.GroundTextureTypes)), name => new Texture2D(1, 1) { name = name });
+			creator._level2Textures = Array.ConvertAll(Enum.GetNames(typeof(TileCreator.Level2TextureTypes)), name => new Texture2D(1, 1) { name = name });
+			tiles = new TileManager(creator, map);
+		}
+		map.Init(tiles, width, height);
 		map.GiveMap(bases, garnish);
+		if (art)
+		{
+			tiles.CreateVisualMap();
+			GameObject prefabs = new GameObject("PrefabHolder");
+			prefabs.SetActive(false);
+			PrefabHolder holder = prefabs.AddComponent<PrefabHolder>();
+			holder._playerFollowingCamera = (Resources.Load("Prefabs/PlayerFollowingCamera") as GameObject).GetComponent<Camera>();
+			holder._unmovingCamera = (Resources.Load("Prefabs/UnmovingCamera") as GameObject).GetComponent<Camera>();
+			holder._gridBoxPrefab = Resources.Load("Prefabs/GridBox") as GameObject;
+			prefabs.SetActive(true);
+			Grid.Init(width, height);
+		}
 		return map;
+	}
+
+	/// <summary>Finishes each move at once, as the visuals do when their tween ends.</summary>
+	class InstantVisuals : IMapCharacterVisuals
+	{
+		public bool IsMoving { get { return false; } }
+		public void Teleport(Vector2 newPosition) { }
+		public void Move(Vector2 newPosition, Action moveFinishedDelegate) { moveFinishedDelegate(); }
+		public void Show() { }
+		public void Hide() { }
+	}
+
+	class Silent : ISFXAudioManager
+	{
+		public void Play(string audioName) { }
+		public void PlayClick() { }
+		public void PlayError() { }
 	}
 
 	static readonly string[] kWallWithGap = { ".........", "....~....", "....~....", "....~....", "....~...." };
@@ -89,5 +134,75 @@ public class PathfindingTests : GameTest
 		{
 			Assert.Contains(new Vector2(x, 1), path);
 		}
+	}
+
+	[Fact]
+	public void Player_WalksAgainAfterItsDelayedStepWasCancelled()
+	{
+		WorldMap map = Map(true, ".....", ".....");
+		TurnManager tm = new TurnManager();
+		PlayerCharacter pc = new PlayerCharacter(tm, map.GetPathfinding(), new InstantVisuals(), new CombatFormation(), map, new Silent());
+		pc.Teleport(new Vector2(0, 0));
+		pc.AllowMovement();
+		tm.Begin();
+
+		// The first step is taken at once; an event begins while the next one waits its 0.07 seconds.
+		pc.PathTo(new Vector2(4, 0));
+		pc.Update(0);
+		WorldEventsManager.CallEventBeganEvent();
+		PlayerLoop.Wait(0.2f);
+		Assert.Equal(new Vector2(1, 0), pc.GraphPosition);
+
+		pc.PathTo(new Vector2(4, 0));
+		for (int i = 0; i < 5; i++)
+		{
+			pc.Update(0);
+			PlayerLoop.Wait(0.1f);
+		}
+		Assert.Equal(new Vector2(4, 0), pc.GraphPosition);
+	}
+
+	[Fact]
+	public void CharacterWithoutVisuals_MovesAndTeleportsOnTheGrid()
+	{
+		WorldMap map = Map(true, ".....", ".....");
+		MapCharacter character = new MapCharacter(new TurnManager(), TurnType.Monster, map.GetPathfinding(), null, new CombatFormation(), map);
+		character.Teleport(new Vector2(1, 1));
+		character.Move(new Vector2(2, 1));
+
+		Assert.Equal(new Vector2(2, 1), character.GraphPosition);
+		Assert.Same(character, Grid.GetGridBoxAtGridPosition(2, 1).Occupant);
+		Assert.Null(Grid.GetGridBoxAtGridPosition(1, 1).Occupant);
+	}
+
+	[Fact]
+	public void StepSpots_ReachTheGridsFirstRowAndColumn()
+	{
+		WorldMap map = Map(true, ".....", ".....", ".....");
+		PlayerCharacter pc = new PlayerCharacter(new TurnManager(), map.GetPathfinding(), new InstantVisuals(), new CombatFormation(), map, new Silent());
+		pc.Teleport(new Vector2(1, 1));
+
+		List<Vector2> spots = new DistanceFromPlayerCharacterSpotFilter(1, 5, 3).FindAppropriateLocations(pc);
+		Assert.Equal(9, spots.Count);
+		Assert.Contains(new Vector2(0, 0), spots);
+	}
+
+	[Fact]
+	public void FireImp_ChasesTheNearestEnemy()
+	{
+		WorldMap map = Map(true, ".........", ".........", ".........");
+		TurnManager tm = new TurnManager();
+		List<MapCharacter> enemies = new List<MapCharacter>();
+		ChasingMultiTargetEnemyCharacter imp = new ChasingMultiTargetEnemyCharacter(tm, map.GetPathfinding(), new InstantVisuals(), new CombatFormation(), map, () => enemies);
+		imp.Teleport(new Vector2(4, 1));
+		foreach (int x in new[] { 8, 1 })
+		{
+			MapCharacter enemy = new MapCharacter(tm, TurnType.Monster, map.GetPathfinding(), new InstantVisuals(), new CombatFormation(), map);
+			enemy.Teleport(new Vector2(x, 1));
+			enemies.Add(enemy);
+		}
+
+		tm.Begin();
+		Assert.Equal(3f, imp.GraphPosition.x);
 	}
 }
