@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 public class TurnTests : GameTest
@@ -129,5 +132,68 @@ public class TurnTests : GameTest
 		Assert.Equal(new[] { "player" }, _log);
 		_tm.Update(0.3f);
 		Assert.Equal(new[] { "player", "round", "player" }, _log);
+	}
+
+	/// <summary>Makes tools from iron and wood, one of each a turn.</summary>
+	class Smithy : Building
+	{
+		public Smithy(GoodsManager goods) : base(Vector2.zero, null, goods)
+		{
+			AddConsumeData(HumanGood.Iron, 1);
+			AddConsumeData(HumanGood.Wood, 1);
+			AddProduceData(HumanGood.Food, 1);
+		}
+
+		protected override GarnishType GetGarnishType()
+		{
+			return GarnishType.None;
+		}
+	}
+
+	[Fact]
+	public void Building_ShortOfOneGood_ProducesNothingThatTurn()
+	{
+		GoodsManager goods = new GoodsManager();
+		goods.AddGood(HumanGood.Wood, 5);
+		Smithy smithy = new Smithy(goods);
+
+		smithy.RunTurn();
+		Assert.Equal(0, goods.GetQuantityOfGood(HumanGood.Food));
+		goods.AddGood(HumanGood.Iron, 5);
+		smithy.RunTurn();
+		Assert.Equal(1, goods.GetQuantityOfGood(HumanGood.Food));
+	}
+
+	[Fact]
+	public void GoldCostBuilding_WithNoOneListening_TakesItsGoldAndIsBuiltOnItsLastTurn()
+	{
+		InfluenceManager influence = new InfluenceManager(new InfluenceVisuals(null));
+		influence.ModifyGold(60);
+		GoldCostBuilding mine = new GoldCostBuilding(2, 50, influence, "Mine", null);
+
+		mine.BeginBuilding();
+		Assert.Equal(10, influence.Gold);
+		mine.EndTurn();
+		Assert.False(mine.IsBuilt());
+		mine.EndTurn();
+		Assert.True(mine.IsBuilt());
+	}
+
+	[Fact]
+	public void Roots_StopListeningToThePlayersTurnEndsOnceTheirTurnsAreOver()
+	{
+		PlayerCharacter pc = new PlayerCharacter(_tm, null, null, new CombatFormation(), null, null);
+		FieldInfo turnEnd = typeof(MapCharacter).GetField("TurnEndEvent", BindingFlags.Instance | BindingFlags.NonPublic);
+		int listeners = ((Delegate)turnEnd.GetValue(pc)).GetInvocationList().Length;
+		MultiTurnWorldSpellAnimation roots = WorldSpellAnimationFactory.CreateRootsAnimation();
+
+		for (int cast = 0; cast < 3; cast++)
+		{
+			roots.BeginAnimation(new Vector2(2, 2), () => { });
+			roots.PrepareTurnCountdown(pc, 2);
+			pc.EndTurn();
+			pc.EndTurn();
+		}
+		Assert.Equal(listeners, ((Delegate)turnEnd.GetValue(pc)).GetInvocationList().Length);
 	}
 }
