@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -59,5 +62,66 @@ public class MapGenerationTests : GameTest
 			Assert.True(along == 6 || along == length - 6, "spawn at " + tile);
 			Assert.True(map.IsLand((int)tile.x, (int)tile.y), "spawn in water at " + tile);
 		}
+	}
+
+	[Fact]
+	public void BodiesOfWater_HoldEachTileOnce()
+	{
+		WorldMap map = PathfindingTests.Map(false, "......", ".~~~..", ".~~~..", "......");
+		MapData data = new MapData(map);
+		data.Init();
+
+		List<List<Vector2>> lakes = (List<List<Vector2>>)typeof(MapData).GetField("_lakes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(data);
+		Assert.Single(lakes);
+		Assert.Equal(6, lakes[0].Count);
+		Assert.Equal(6, lakes[0].Distinct().Count());
+	}
+
+	[Fact]
+	public void Capital_OnAMapTooShortForAnExtremeBand_TakesTheFarthestCandidate()
+	{
+		// 20 tiles long: from a start at one end, every candidate is Low or Medium.
+		WorldMap map = PathfindingTests.Map(true, Enumerable.Repeat("....................", 10).ToArray());
+		FactoryRegistrationManager.RegisterTurnManager(new TurnManager());
+		new EnemyUnitSpawnManager(null, null);
+		// Locations hang their tooltips from it, as in the Game scene.
+		new GameObject("DescriptionAnchor");
+		new WorldEncounterCreator(map, null, null, new Vector2(1, 5)).CreateCombatEncounters();
+
+		Vector3 capital = map.GetCapitalCityLocation();
+		List<Vector2> at = new List<Vector2>();
+		map.ForEachInMap((x, y) => { if (Grid.GetUpperLevelGridPosition(x, y) == capital) at.Add(new Vector2(x, y)); });
+		Assert.Single(at);
+		Assert.InRange(at[0].x, 13, 19);
+	}
+
+	[Fact]
+	public void SpawnLocation_IsPickedAmongFewerThanThreeFarEnoughLocations()
+	{
+		MapCharacter player = new MapCharacter(new TurnManager(), TurnType.Player, null, null, new CombatFormation(), null);
+		EnemyUnitSpawnManager spawns = new EnemyUnitSpawnManager(player, null);
+		LocationStatus near = new LocationStatus(true, new Vector2(2, 0), null, null, "Farmstead", CombatEncounterData.EncounterDifficulty.Low);
+		LocationStatus far = new LocationStatus(true, new Vector2(9, 0), null, null, "Farmstead", CombatEncounterData.EncounterDifficulty.Low);
+		spawns.RegisterLocationStatus(near);
+		spawns.RegisterLocationStatus(far);
+
+		for (int i = 0; i < 10; i++)
+		{
+			Assert.Same(far, EnemyUnitSpawnManager.GetRandomSpawningLocation());
+		}
+	}
+
+	[Fact]
+	public void RandomEncounter_ThatFillsItsArmyWithBudgetLeft_IsThatArmy()
+	{
+		FactoryRegistrationManager.RegisterTurnManager(new TurnManager());
+		RandomEncounterGenerator generator = new RandomEncounterGenerator(
+			new[] { new RandomEncounterGenerator.EncounterDifficultyDetails { _encounterDifficulty = CombatEncounterData.EncounterDifficulty.Low, _minEncounterCost = 9, _maxEncounterCost = 9, _maxArmySize = 2 } },
+			new[] { new RandomEncounterGenerator.EnemyDetails { _character = CombatFactory.CombatCharacterType.Militia, _cost = 1, _groupAffiliation = new List<EnemyAffiliation> { EnemyAffiliation.Human } } },
+			null);
+
+		Task<MapCharacter> made = Task.Run(() => generator.CreateRandomEncounter(CombatEncounterData.EncounterDifficulty.Low, EnemyAffiliation.Human));
+		Assert.True(made.Wait(5000), "the encounter is still being made");
+		Assert.Equal(2, made.Result.Formation.Characters.Count);
 	}
 }
