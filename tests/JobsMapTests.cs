@@ -133,6 +133,10 @@ public class JobsMapTests
 		string beach = run.Do("hover " + At(44, 8), "wait 0.3", "dump Grid", "dump DescriptionAnchor");
 		Assert.Equal(new[] { At(44, 4), At(44, 5), At(44, 6), At(44, 7), At(44, 8) }, Lit(beach));
 		Assert.DoesNotContain(Shown, beach);
+
+		// A click on the Lich's own tile goes nowhere, and the path still follows the mouse.
+		string own = run.Do("click " + At(44, 3), "hover " + At(45, 5), "wait 0.3", "dump Grid");
+		Assert.Equal(new[] { At(45, 4), At(45, 5) }, Lit(own));
 	}
 
 	[Fact]
