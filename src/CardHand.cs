@@ -450,6 +450,11 @@ public class CardHand : MonoBehaviour
         _forceInactive = false;
     }
 
+    public bool IsForcedInactive
+    {
+        get { return _forceInactive; }
+    }
+
     public void PickingBegan()
     {
         _comboCards.Show();

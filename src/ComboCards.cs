@@ -88,6 +88,12 @@ public class ComboCards : MonoBehaviour
 
 	private void ReturnCard(GameAction.IAction activeAction, SpellCard spellCard)
 	{
+		// While the hand is held inactive (the turn is ended, or a target is being picked) the combo
+		// stays as it is, so a card paid for cannot be refunded and still be cast.
+		if(_myCardHand.IsForcedInactive)
+		{
+			return;
+		}
 		RemoveCard(spellCard);
 		_cardToEventHelper[spellCard].Unsubscribe(spellCard);
 		_cardToEventHelper.Remove(spellCard);

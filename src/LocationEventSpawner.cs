@@ -16,8 +16,7 @@ public class LocationEventSpawner : IEventSpawning
 	public LocationEventSpawner(EventData enteredEventData, LocationStatus locationStatus = null)
 	{
 		_enteredEventData = enteredEventData;
-		// Defaults to null, but SpawnEvent reads it, so a status is required whenever events
-		// spawn.
+		// Defaults to null: with no location the event always spawns.
 		_locationStatus = locationStatus;
 	}
 
@@ -30,7 +29,7 @@ public class LocationEventSpawner : IEventSpawning
 		_callback = callback;
 
 		// When the location is closed, no event is made and the callback is never called.
-		if (_locationStatus.IsLocationOpen())
+		if (_locationStatus == null || _locationStatus.IsLocationOpen())
 		{
 			_enteredEventData.CreateEvent(_locationStatus, EventFinished);
 		}

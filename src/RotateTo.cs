@@ -29,8 +29,10 @@ public class RotateTo : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Once Stop clears the tweener, the next frame removes this component.
-		if(_tweener != null)
+		if(_tweener != null) {
+			_tweener.Update();
 			transform.rotation = _tweener.GetValue();
+		}
 		else
 			Destroy(this);
 	}

@@ -124,16 +124,15 @@ public class TravelExplodeFXCombatAnimation : MonoBehaviour, ICombatAnimation, I
 			_callbackTimer -= Time.deltaTime;
 			if (_callbackTimer <= 0)
 			{
-				// The callback may fire while projectiles are still flying; they keep updating
-				// afterwards only until _active is cleared.
+				// The callback may fire while projectiles are still flying; they fly on afterwards.
 				_callback();
 				_active = false;
 			}
+		}
 
-			for (int i = 0; i < _positionTweener.Count; i++)
-			{
-				UpdatePositionTweener(i);
-			}
+		for (int i = 0; i < _positionTweener.Count; i++)
+		{
+			UpdatePositionTweener(i);
 		}
 	}
 

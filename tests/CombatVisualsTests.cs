@@ -76,6 +76,10 @@ public class CombatVisualsTests : GameTest
 		whip._tweenTime = 1;
 		Fly(whip, "FireWhipTravel(Clone)", "FireWhipExplode(Clone)", out callbacks, out exploded);
 		Assert.True(exploded);
+		TravelExplodeFXCombatAnimation spear = (TravelExplodeFXCombatAnimation)CombatAnimationFactory.CreateFireSpearAnimation();
+		spear._tweenTime = 1;
+		Fly(spear, "FireSpearTravel(Clone)", "FireSpearExplode(Clone)", out callbacks, out exploded);
+		Assert.True(exploded);
 	}
 
 	[Fact]

@@ -86,14 +86,16 @@ public class EventChoiceTests : GameTest
 	}
 
 	[Fact]
-	public void SpawnerWithoutALocation_ShowsItsEvent()
+	public void SpawnersWithoutALocation_ShowTheirEvents()
 	{
 		CreateMainCamera();
 		// A story action not yet activated, made without registering it with the game's locations.
 		StoryActionLocationChanger action = (StoryActionLocationChanger)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(StoryActionLocationChanger));
 		new ConditionalLocationEventSpawner("Psychosis2", action).SpawnEvent(() => _finished++);
+		new LocationEventSpawner(((GameObject)Resources.Load("Events/Psychosis2")).GetComponent<EventData>()).SpawnEvent(() => _finished++);
 		PlayerLoop.Frame();
-		Assert.Equal("The Stranger", GameObject.Find("EventVisuals(Clone)/Title").GetComponent<TextMesh>().text);
+		Assert.Equal("The Stranger", GameObject.Find("EventVisuals(Clone)[0]/Title").GetComponent<TextMesh>().text);
+		Assert.Equal("The Stranger", GameObject.Find("EventVisuals(Clone)[1]/Title").GetComponent<TextMesh>().text);
 	}
 
 	[Fact]

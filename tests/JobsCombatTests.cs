@@ -78,7 +78,10 @@ public class JobsCombatTests
 			"click CombatSpells/Summon ShadowSpellCard", "wait 0.3", "dump ManaUI(Clone)");
 		Assert.Equal("3", Text(picked, "ManaUI(Clone)/FireText"));
 		Assert.Equal("1", Text(picked, "ManaUI(Clone)/ShadowManaUI(Clone)/ShadowText"));
-		Assert.Equal("First Strike", Text(run.Do("click EndTurnButton(Clone)", "wait 1", "dump CombatVisuals(Clone)/State"), "CombatVisuals(Clone)/State"));
+		// Once the turn is ended, a click on a combo card no longer gives its mana back.
+		string ended = run.Do("click EndTurnButton(Clone)", "click CombatSpells/Fire SpearSpellCard", "wait 1", "dump CombatVisuals(Clone)/State", "dump ManaUI(Clone)");
+		Assert.Equal("First Strike", Text(ended, "CombatVisuals(Clone)/State"));
+		Assert.Equal("3", Text(ended, "ManaUI(Clone)/FireText"));
 		string round = run.Do("wait 1", "dump CombatVisuals(Clone)");
 		Assert.Equal("Combat Round", Text(round, "CombatVisuals(Clone)/State"));
 		Assert.Contains("CombatVisuals(Clone)/Militia (0.00, 45.00, -20.00)", round);

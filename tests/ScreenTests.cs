@@ -8,16 +8,18 @@ using Xunit;
 public class ScreenTests : GameTest
 {
 	[Fact]
-	public void ScaleTo_GrowsTheObjectToTheEndScaleOverItsDuration()
+	public void ScaleToAndRotateTo_TweenTheObjectToTheirEndOverTheirDuration()
 	{
 		GameObject go = new GameObject("Grower");
 		go.AddComponent<ScaleTo>().Init(new Vector3(3, 5, 1), 0.5f, TweenAlgorithms.TweenType.Linear);
+		go.AddComponent<RotateTo>().Init(new Quaternion(0, 0, 1, 0), 0.5f, TweenAlgorithms.TweenType.Linear);
 
 		PlayerLoop.Wait(0.25f);
 		Assert.InRange(go.transform.localScale.x, 1.5f, 2.5f);
 		PlayerLoop.Wait(0.5f);
 		Assert.Equal(3, go.transform.localScale.x);
 		Assert.Equal(5, go.transform.localScale.y);
+		Assert.Equal(1, go.transform.rotation.z);
 	}
 
 	[Fact]
