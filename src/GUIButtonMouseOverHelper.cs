@@ -80,10 +80,9 @@ public class GUIButtonMouseOverHelper : MonoBehaviour
         // The prefab is loaded from "Descriptions/Description" plus the name. For example, "Fire"
         // loads "Descriptions/DescriptionFire". A missing prefab makes this return false. A copy set
         // up for display is shown, and it is destroyed when the mouse leaves.
-        GameObject descriptionPrefab = Resources.Load("Descriptions/Description" + descriptionName) as GameObject;
-        if (descriptionPrefab != null)
+        DescriptionDetails details = DescriptionManager.GetDescription(descriptionName);
+        if (details != null)
         {
-            DescriptionDetails details = DescriptionManager.GetDescription(descriptionName);
             _mouseOverDescription = details.gameObject;
             ShowDescription(details);
             return true;
